@@ -380,7 +380,7 @@ namespace Galvitec.TradosIntegration.Core
 
         private static string RemoveTemplateExtension(string filename)
         {
-            return filename.Replace(".sdltpl", "");
+            return System.IO.Path.GetFileName(filename).Replace(".sdltpl", "");
         }
 
         public publishProjectResponse publishProject(publishProjectRequest request)

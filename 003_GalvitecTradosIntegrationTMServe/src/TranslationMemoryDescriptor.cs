@@ -14,8 +14,8 @@ namespace Galvitec.TradosIntegration.TMServer.Resources
 
         public override bool IsSourceLanguageEqualTo(string sourceLanguage)
         {
-            // "==" is not overloaded in the shown code, so this compares references and two
-            // separate instances never match.
+            // ResourceLanguage overloads "==" with Equals, so this compares the codes, ignoring
+            // case.
             return TranslationMemoryLanguage.From(sourceLanguage) == SourceLanguage;
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Sdl.LanguagePlatform.TranslationMemoryApi;
 using Galvitec.TradosIntegration.TMServer.Resources.WebService;
-using TranslationMemoryApi = Sdl.LanguagePlatform.TranslationMemoryApi;
+using TranslationMemoryApi = Galvitec.TradosIntegration.TMServer.Resources;
 
 namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
 {
@@ -40,14 +40,14 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
             };
             switch (type)
             {
-                case TMServer.Resources.WebService.ResourceType.TM:
+                case WebService.ResourceType.TM:
                     // Translation memories carry one source and one target language, while term
                     // bases carry a language list, so each descriptor fills only the fields for
                     // its type.
                     desc.SourceLang = res.SourceLanguage;
                     desc.TargetLang = res.TargetLanguage;
                     break;
-                case TMServer.Resources.WebService.ResourceType.TB:
+                case WebService.ResourceType.TB:
                     // Throws if res.Languages is null.
                     desc.Languages = res.Languages.ToArray();
                     break;

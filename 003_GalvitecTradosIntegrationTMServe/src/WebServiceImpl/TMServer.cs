@@ -15,7 +15,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
         {
             ValidateRequest(request);
 
-            ResourceDescriptor descriptor = request.Resource;
+            WebService.ResourceDescriptor descriptor = request.Resource;
             string guid;
 
             switch (descriptor.ResourceType)

@@ -154,6 +154,22 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         }
 
         /// <summary>
+        /// The form that callers name with a type argument; it hands on to the overload of that type.
+        /// </summary>
+        public void SetIfNotNull<T>(Setting<T> setting, string key, bool throwIfAbsent = true)
+        {
+            switch (setting)
+            {
+                case Setting<int> s: SetIfNotNull(s, key, throwIfAbsent); break;
+                case Setting<bool> s: SetIfNotNull(s, key, throwIfAbsent); break;
+                case Setting<char> s: SetIfNotNull(s, key, throwIfAbsent); break;
+                case Setting<double> s: SetIfNotNull(s, key, throwIfAbsent); break;
+                case Setting<string> s: SetIfNotNull(s, key, throwIfAbsent); break;
+                default: throw new InternalException("Options of type " + typeof(T).Name + " are not supported: " + key);
+            }
+        }
+
+        /// <summary>
         /// A missing key leaves the setting unchanged.
         /// </summary>
         public void SetIfNotNull(Setting<int> setting, string key, bool throwIfAbsent = true)

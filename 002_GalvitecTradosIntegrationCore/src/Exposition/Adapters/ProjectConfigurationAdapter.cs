@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galvitec.TradosIntegration.Core.Exposition.Exceptions;
-using Galvitec.TradosIntegration.Core.Exposition.Web;
 using Sdl.ProjectAutomation.FileBased;
 using Sdl.ProjectAutomation.Settings;
 using log4net;
@@ -94,9 +93,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             map.SetIfNotNull<int>(translationMemorySettings.DifferentFormattingPenalty, "TranslationMemorySettings::DIFFERENT_FORMATTING_PENALTY", true);
             map.SetIfNotNull<int>(translationMemorySettings.TranslationMaximumResults, "TranslationMemorySettings::TRANSLATION_MAXIMUM_RESULTS", true);
             map.SetIfNotNull<double>(translationMemorySettings.TranslationMinimumMatchValue, "TranslationMemorySettings::TRANSLATION_MINIMUM_MATCH_VALUE", true);
-            // This key has no "TranslationMemorySettings::" prefix, so the sender must use the
-            // bare name for it to be applied.
-            map.SetIfNotNull<bool>(translationMemorySettings.TimesAutoLocalizationEnabled, "TIMES_AUTO_LOCALIZATION_ENABLED", true);
+            map.SetIfNotNull<bool>(translationMemorySettings.TimesAutoLocalizationEnabled, "TranslationMemorySettings::TIMES_AUTO_LOCALIZATION_ENABLED", true);
             map.SetIfNotNull<bool>(translationMemorySettings.TranslationFullSearch, "TranslationMemorySettings::TRANSLATION_FULL_SEARCH", true);
             map.SetIfNotNull<int>(translationMemorySettings.AutoLocalizationPenalty, "TranslationMemorySettings::AUTO_LOCALIZATION_PENALTY", true);
 
@@ -141,9 +138,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             map.SetIfNotNull<string>(pseudoTranslateSettings.AppendStart, "PseudoTranslateSettings::APPEND_START", true);
             map.SetIfNotNull<string>(pseudoTranslateSettings.AppendEnd, "PseudoTranslateSettings::APPEND_END", true);
             map.SetIfNotNull<bool>(pseudoTranslateSettings.UseDictionary, "PseudoTranslateSettings::USE_DICTIONARY", true);
-            // The key lacks its leading "P", so only a sender using this exact spelling sets
-            // AppendEndString.
-            map.SetIfNotNull<string>(pseudoTranslateSettings.AppendEndString, "seudoTranslateSettings::APPEND_END_STRING", true);
+            map.SetIfNotNull<string>(pseudoTranslateSettings.AppendEndString, "PseudoTranslateSettings::APPEND_END_STRING", true);
             map.SetIfNotNull<string>(pseudoTranslateSettings.AppendStartString, "PseudoTranslateSettings::APPEND_START_STRING", true);
 
             ProjectTranslationMemoryTaskSettings projectTranslationMemoryTaskSettings = settingsBundle.GetSettingsGroup<ProjectTranslationMemoryTaskSettings>();

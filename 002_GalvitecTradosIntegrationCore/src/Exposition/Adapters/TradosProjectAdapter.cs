@@ -19,7 +19,6 @@ using Sdl.Core.Settings;
 using log4net;
 using Sdl.LanguagePlatform.TranslationMemory;
 using Sdl.LanguagePlatform.Core;
-using Sdl.ProjectApi.AutomaticTasks;
 
 namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
 {
@@ -126,7 +125,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         {
             // For now there is only one type of file supported
             ResourceAdapter fileAdapter;
-            if (fileData.resourceType.Equals(ResourceType.SourceFile))
+            if (fileData.resourceType.Equals(ResourceType.Source))
             {
                 fileAdapter = new SourceFileAdapter(fileData, this);
             }

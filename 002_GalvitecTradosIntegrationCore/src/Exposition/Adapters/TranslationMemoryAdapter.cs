@@ -7,6 +7,7 @@ using log4net;
 using Sdl.LanguagePlatform.TranslationMemoryApi;
 using Sdl.LanguagePlatform.TranslationMemory;
 using Sdl.LanguagePlatform.Core;
+using Sdl.Core.Globalization;
 using Galvitec.TradosIntegration.Core.Exposition.Concurrency;
 using Galvitec.TradosIntegration.Configuration;
 using Galvitec.TradosIntegration.Core.Exposition.Exceptions;

@@ -7,6 +7,7 @@ using Sdl.ProjectApi;
 using Sdl.ProjectApi.Settings;
 using Sdl.ProjectAutomation.Core;
 using Sdl.ProjectAutomation.FileBased;
+using Sdl.ProjectAutomation.Settings;
 using Galvitec.TradosIntegration.Core.Exposition.Adapters;
 using Galvitec.TradosIntegration.Core.Exposition.Tasks;
 
@@ -83,8 +84,8 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             foreach (var resultFile in Directory.EnumerateFiles(exportDir, "*.*", SearchOption.AllDirectories))
             {
                 log.Info("\treading target file: " + resultFile);
-                var normalizedPath = resultFile.Replace(exportDir + "\\", "");
-                normalizedPath = normalizedPath.Substring(normalizedPath.IndexOf("\\") + 1);
+                var normalizedPath = resultFile.Replace(exportDir + Path.DirectorySeparatorChar, "");
+                normalizedPath = normalizedPath.Substring(normalizedPath.IndexOf(Path.DirectorySeparatorChar) + 1);
 
                 var fileContent = new FileContent()
                 {

@@ -73,7 +73,9 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
                 log.Error("Exception when calling operation " + OperationName + ": ", e);
                 // Throws the mapped fault in place of the original exception, so its stack trace
                 // reaches the client only through the fault's stacktrace field.
-                throw ExceptionMapper.mapException(e);
+                // The original invoker may wrap the method's exception in TargetInvocationException.
+                throw Galvitec.TradosIntegration.Core.Exposition.Proxy.RequestProxy.ForDispatcher(
+                    ExceptionMapper.mapException(e is System.Reflection.TargetInvocationException && e.InnerException != null ? e.InnerException : e));
             }
         }
 

@@ -30,3 +30,24 @@ internal class ResourcesLoadingException : Exception, StackTraceInvisibleExcepti
 internal class ResourceNameTooLongException : Exception, StackTraceInvisibleException {
 	public ResourceNameTooLongException( string message, Exception innerException ) : base( message, innerException ) { }
 }
+
+/// <summary>
+/// Marks an expected error: the caller gets its message as TMServerExpectedFault, without a stack
+/// trace.
+/// </summary>
+public interface StackTraceInvisibleException {
+}
+
+public class TranslationMemoryAlreadyExistsException : Exception {
+	public TranslationMemoryAlreadyExistsException( string name, string organization )
+		: base( $"Translation memory {name} already exists for {organization ?? "any customer"}." ) { }
+}
+
+public class TermBaseAlreadyExistsException : Exception {
+	public TermBaseAlreadyExistsException( string name, string organization )
+		: base( $"Termbase {name} already exists for {organization ?? "any customer"}." ) { }
+}
+
+public class ResourceNotFoundException : Exception, StackTraceInvisibleException {
+	public ResourceNotFoundException( string message ) : base( message ) { }
+}

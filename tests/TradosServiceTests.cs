@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using Galvitec.TradosIntegration.Core;
+using Xunit;
+
+namespace Galvitec.TradosIntegration.Tests
+{
+    [Collection("service")]
+    public class TradosServiceTests
+    {
+        private readonly AgentService agent;
+
+        public TradosServiceTests(AgentService agent)
+        {
+            this.agent = agent;
+        }
+
+        [Fact]
+        public void TokensAreCheckedAndRemoved()
+        {
+            string token = agent.NewToken();
+            Assert.NotNull(agent.Trados.listTemplates(new listTemplatesRequest(token)).templates);
+
+            var project = new tradosObjectId { extId = Guid.NewGuid().ToString() };
+            var refused = Assert.Throws<FaultException<AccessDeniedFault>>(() => agent.Trados.getProjectStatus(new getProjectStatusRequest(project, "wrong")));
+            Assert.Equal("Invalid token", refused.Detail.message);
+
+            agent.Trados.removeToken(new removeTokenRequest(token));
+            Assert.Throws<FaultException<AccessDeniedFault>>(() => agent.Trados.getProjectStatus(new getProjectStatusRequest(project, token)));
+        }
+
+        [Fact]
+        public void ServerInfoNeedsThePassword()
+        {
+            var info = agent.Trados.getServerInfo(new getServerInfoRequest(agent.Configuration.Password)).content.serverStatus;
+            Assert.Equal(agent.Configuration.ProjetDirectory, info.projectFolder);
+            Assert.Equal(typeof(TradosService).Assembly.GetName().Version.ToString(), info.buildRevision);
+            Assert.Equal(File.GetLastWriteTime(typeof(TradosService).Assembly.Location).Date, info.buildDate);
+
+            Assert.Throws<FaultException<AccessDeniedFault>>(() => agent.Trados.getServerInfo(new getServerInfoRequest("wrong")));
+        }
+
+        [Fact]
+        public void TemplatesAreListedByName()
+        {
+            File.WriteAllText(Path.Combine(agent.Configuration.TemplatesDirectory, "Legal.sdltpl"), "<ProjectTemplate Guid=\"" + Guid.NewGuid() + "\" />");
+            File.WriteAllText(Path.Combine(agent.Configuration.TemplatesDirectory, "notes.txt"), "");
+
+            var templates = agent.Trados.listTemplates(new listTemplatesRequest(agent.NewToken())).templates;
+            Assert.Equal(new[] { "Legal" }, templates);
+        }
+    }
+}
