@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.Threading;
 using Galvitec.TradosIntegration.Configuration;
 using Galvitec.TradosIntegration.Core;
+using Galvitec.TradosIntegration.TMServer.Resources.WebService;
 using Xunit;
 
 namespace Galvitec.TradosIntegration.Tests
@@ -88,6 +89,24 @@ namespace Galvitec.TradosIntegration.Tests
         }
 
         public ITradosService Trados => Channel<ITradosService>(TradosUrl);
+
+        public ITMServer TmServer => Channel<ITMServer>(TmServerUrl);
+
+        /// <summary>
+        /// A stand-in TM and terminology server named by its host, that knows user "pm" with password
+        /// "pm-secret" and has the container "Main" of the organization "/Org"; returns its URL.
+        /// </summary>
+        public string NewServer()
+        {
+            string host = "tmserver" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".test";
+            string folder = Path.Combine(ServersRoot, host);
+            Directory.CreateDirectory(Path.Combine(folder, "termbases"));
+            File.WriteAllText(Path.Combine(folder, "users.txt"), "pm\tpm-secret\n");
+            File.WriteAllText(Path.Combine(folder, "containers.txt"), "Main\t/Org\n");
+            return "http://" + host + "/";
+        }
+
+        public string ServerFolder(string url) => Path.Combine(ServersRoot, new Uri(url).Host);
 
         /// <summary>A token as a caller makes it: SHA-256 of the phrase from createToken and the password.</summary>
         public string NewToken()
