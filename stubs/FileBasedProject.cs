@@ -354,6 +354,7 @@ namespace Sdl.ProjectAutomation.FileBased
             manualTasks.Add(new XElement("ManualTask", new XAttribute("Id", task.Id), new XAttribute("Name", taskName ?? ""),
                 new XAttribute("Assignee", assignee ?? ""), new XAttribute("DueDate", dueDate.ToString("s", CultureInfo.InvariantCulture)),
                 fileIds.Select(id => new XElement("File", new XAttribute("Id", id)))));
+            Save();
             return task;
         }
 

@@ -30,6 +30,7 @@ namespace Galvitec.TradosIntegration.Tests
 
         public AgentService()
         {
+            File.Delete(TestEnvironment.EnginesFile);
             Start(TestEnvironment.WriteAgentConfiguration());
         }
 

@@ -51,5 +51,25 @@ namespace Galvitec.TradosIntegration.Tests
             var templates = agent.Trados.listTemplates(new listTemplatesRequest(agent.NewToken())).templates;
             Assert.Equal(new[] { "Legal" }, templates);
         }
+        [Fact]
+        public void ProjectIsRemovedOnlyWhenTheConfigurationAllowsIt()
+        {
+            string token = agent.NewToken();
+            var (project, _) = ProjectJobsTests.ReadyProject(agent, token, ProjectJobsTests.Source("a.txt", "Remove me."));
+            string folder = Directory.GetDirectories(agent.Configuration.ProjetDirectory).Single(d => Directory.GetFiles(d, "projectState").Any()
+                && File.ReadAllText(Path.Combine(agent.Configuration.ProjetDirectory, "projects.registry")).Contains(project.extId + "\t" + d));
+
+            agent.Restart(c => c.DeleteProjectWhenRequested = false);
+            token = agent.NewToken();
+            agent.Trados.removeProject(new removeProjectRequest(project, token));
+            Assert.True(Directory.Exists(folder));
+            Assert.Equal(projectStatusType.Ready, agent.Trados.getProjectStatus(new getProjectStatusRequest(project, token)).content.status.status);
+
+            agent.Restart(c => c.DeleteProjectWhenRequested = true);
+            token = agent.NewToken();
+            agent.Trados.removeProject(new removeProjectRequest(project, token));
+            Assert.False(Directory.Exists(folder));
+            Assert.Throws<FaultException<InternalFault>>(() => agent.Trados.getProjectStatus(new getProjectStatusRequest(project, token)));
+        }
     }
 }

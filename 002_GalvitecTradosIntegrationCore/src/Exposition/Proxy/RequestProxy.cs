@@ -25,7 +25,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Proxy
 
         public void ApplyClientBehavior(OperationDescription operationDescription, ClientOperation clientOperation)
         {
-            AddFaultContracts(operationDescription, clientOperation.FaultContractInfos);
+            AddFaultContracts(operationDescription, clientOperation.FaultContractInfos, true);
         }
 
         public void ApplyDispatchBehavior(OperationDescription operationDescription, DispatchOperation dispatchOperation)
@@ -51,15 +51,21 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Proxy
 
         /// <summary>
         /// Mono's runtime leaves the operation's declared faults out, and then sends and reads every
-        /// fault without its detail: hand them on.
+        /// fault without its detail: hand them on. Mono's client picks a fault's type by its action
+        /// first, so where several faults of an operation share one action, the client's copy has
+        /// none and the type is told by the detail's element.
         /// </summary>
-        internal static void AddFaultContracts(OperationDescription operationDescription, System.Collections.Generic.SynchronizedCollection<FaultContractInfo> faultContractInfos)
+        internal static void AddFaultContracts(OperationDescription operationDescription, System.Collections.Generic.SynchronizedCollection<FaultContractInfo> faultContractInfos, bool client = false)
         {
             foreach (FaultDescription fault in operationDescription.Faults)
             {
-                if (!faultContractInfos.Any(info => info.Detail == fault.DetailType))
+                bool sharedAction = operationDescription.Faults.Count(f => f.Action == fault.Action) > 1;
+                string action = client && sharedAction ? "" : fault.Action;
+                var known = faultContractInfos.FirstOrDefault(info => info.Detail == fault.DetailType);
+                if (known == null || known.Action != action)
                 {
-                    faultContractInfos.Add(new FaultContractInfo(fault.Action, fault.DetailType));
+                    faultContractInfos.Remove(known);
+                    faultContractInfos.Add(new FaultContractInfo(action, fault.DetailType));
                 }
             }
         }

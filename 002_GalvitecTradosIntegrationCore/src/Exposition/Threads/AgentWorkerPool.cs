@@ -158,6 +158,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Threads
                 });
                 if (!exchange.Wait(timeout))
                 {
+                    worker.Kill();
                     throw new InternalException("Job " + job.GetType().Name + " did not finish within " + timeout + "; its worker process was killed.");
                 }
                 JobResponse response = exchange.Result;
@@ -180,7 +181,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Threads
                 listener.Stop();
                 if (worker != null)
                 {
-                    if (!worker.WaitForExit(5000))
+                    if (!worker.HasExited && !worker.WaitForExit(5000))
                     {
                         worker.Kill();
                     }
