@@ -213,6 +213,10 @@ namespace Galvitec.TradosIntegration.Tests
 
             var package = Package(token, project, files);
             Assert.EndsWith(".sdlppx", package.filename);
+            var wrongOption = new[] { PackageOptions[0], new MapItem { key = "PROJECT_TRANSLATION_MEMORY", value = "SOMETIMES" } };
+            var refused = Assert.Throws<FaultException<InternalFault>>(() => agent.Trados.generatePackages(new generatePackagesRequest(project,
+                files.Select(f => f.fileId).ToArray(), "translator", DateTime.Today, null, "de-DE", null, null, null, wrongOption, token)));
+            Assert.Contains("Wrong PROJECT_TRANSLATION_MEMORY option provided (SOMETIMES)", refused.Detail.content.exception);
             using (var zip = new ZipArchive(new MemoryStream(package.content)))
                 Assert.Equal("Package me.", new StreamReader(zip.GetEntry("de-DE/a.txt").Open()).ReadToEnd());
 
@@ -245,6 +249,13 @@ namespace Galvitec.TradosIntegration.Tests
 
             Assert.Equal("Hallo.", Encoding.UTF8.GetString(Assert.Single(TargetFiles(token, project)).content));
             Assert.Throws<FaultException<InternalFault>>(() => agent.Trados.getCatAnalysis(new getCatAnalysisRequest(project, null, "de-DE", token)));
+
+            var foreign = new MemoryStream();
+            using (var zip = new ZipArchive(foreign, ZipArchiveMode.Create, true))
+                zip.CreateEntry("fr-FR/other.txt");
+            var fault = Assert.Throws<FaultException<InternalFault>>(() => agent.Trados.uploadPackages(new uploadPackagesRequest(project,
+                new[] { new FileContent { filename = "foreign.sdlrpx", content = foreign.ToArray() } }, null, null, null, null, token)));
+            Assert.Contains("Error during package upload", fault.Detail.content.exception);
         }
 
         [Fact]

@@ -43,13 +43,22 @@ namespace Galvitec.TradosIntegration.Tests
         }
 
         [Fact]
-        public void TemplatesAreListedByName()
+        public void TemplatesAreListedByTheNameThatCreatesAProject()
         {
-            File.WriteAllText(Path.Combine(agent.Configuration.TemplatesDirectory, "Legal.sdltpl"), "<ProjectTemplate Guid=\"" + Guid.NewGuid() + "\" />");
+            Guid template = Guid.NewGuid();
+            File.WriteAllText(Path.Combine(agent.Configuration.TemplatesDirectory, "Legal.sdltpl"), "<ProjectTemplate Guid=\"" + template + "\" />");
             File.WriteAllText(Path.Combine(agent.Configuration.TemplatesDirectory, "notes.txt"), "");
+            string token = agent.NewToken();
 
-            var templates = agent.Trados.listTemplates(new listTemplatesRequest(agent.NewToken())).templates;
+            var templates = agent.Trados.listTemplates(new listTemplatesRequest(token)).templates;
             Assert.Equal(new[] { "Legal" }, templates);
+
+            var request = ProjectJobsTests.Request(token, new[] { ProjectJobsTests.Source("a.txt", "From a template.") });
+            request.templateName = templates[0];
+            var project = agent.Trados.createProject(request).content.externalProjectId;
+            Assert.Equal(projectStatusType.Ready, ProjectJobsTests.WaitForProject(agent, token, project).status.status);
+            string projectFile = Path.Combine(agent.Configuration.ProjetDirectory, request.projectName, request.projectName + ".sdlproj");
+            Assert.Contains("ProjectTemplateGuid=\"" + template + "\"", File.ReadLines(projectFile).Take(5).First(l => l.Contains("ProjectTemplateGuid")));
         }
         [Fact]
         public void ProjectIsRemovedOnlyWhenTheConfigurationAllowsIt()
