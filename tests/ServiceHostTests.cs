@@ -88,14 +88,14 @@ namespace Galvitec.TradosIntegration.Tests
             Assert.True(monitoring.IsApplicationRunning());
             Assert.Equal(0, monitoring.GetRequestQueueSize());
 
+            // The service takes one request at a time: a first project of many files keeps the one
+            // worker busy while the next two are created.
             string token = agent.NewToken();
-            int largest = 0;
-            var creating = System.Threading.Tasks.Task.Run(() => Enumerable.Range(0, 6).AsParallel().WithDegreeOfParallelism(6).Select(i => agent.Trados.createProject(
-                ProjectJobsTests.Request(token, new[] { ProjectJobsTests.Source("a.txt", "Queued.") })).content.externalProjectId).ToList());
-            while (!creating.IsCompleted || largest == 0 && monitoring.GetRequestQueueSize() > 0)
-                largest = Math.Max(largest, monitoring.GetRequestQueueSize());
-            Assert.InRange(largest, 1, 5);
-            creating.Result.ForEach(p => ProjectJobsTests.WaitForProject(agent, token, p));
+            var many = Enumerable.Range(0, 300).Select(i => ProjectJobsTests.Source("file" + i + ".txt", "Text " + i + ".")).ToArray();
+            var projects = new[] { many, many.Take(1).ToArray(), many.Take(1).ToArray() }
+                .Select(files => agent.Trados.createProject(ProjectJobsTests.Request(token, files)).content.externalProjectId).ToList();
+            Assert.InRange(monitoring.GetRequestQueueSize(), 1, 2);
+            projects.ForEach(p => ProjectJobsTests.WaitForProject(agent, token, p));
             Assert.Equal(0, monitoring.GetRequestQueueSize());
             agent.Restart(c => c.NumberOfWorkers = 2);
         }
