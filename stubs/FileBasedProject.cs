@@ -167,7 +167,7 @@ namespace Sdl.ProjectAutomation.FileBased
 
         public AutomaticTask RunAutomaticTask(Guid[] fileIds, string taskId)
         {
-            var task = new AutomaticTask { TemplateId = taskId };
+            var task = new AutomaticTask();
             var messages = new List<ExecutionMessage>();
             var outputs = new List<TaskFile>();
             var taskFiles = new List<ProjectFile>();
@@ -273,7 +273,7 @@ namespace Sdl.ProjectAutomation.FileBased
                 counts.Select(c => new XElement("file", new XAttribute("name", c.file.Name), new XAttribute("guid", c.file.Id), total(c.segments, c.words, c.characters))),
                 new XElement("batchTotal", total(counts.Sum(c => c.segments), counts.Sum(c => c.words), counts.Sum(c => c.characters))));
 
-            var reportInfo = new TaskReport { Id = Guid.NewGuid(), Name = "Analyze Files" };
+            var reportInfo = new TaskReport { Id = Guid.NewGuid() };
             string relativePath = "Reports/Analyze Files_" + reportInfo.Id + ".xml";
             Directory.CreateDirectory(Path.Combine(Folder, "Reports"));
             report.Save(Path.Combine(Folder, relativePath));
@@ -350,7 +350,7 @@ namespace Sdl.ProjectAutomation.FileBased
             {
                 throw new ArgumentException("File " + id + " is not part of the project.");
             }
-            var task = new ManualTask { Id = Guid.NewGuid(), Name = taskName };
+            var task = new ManualTask { Id = Guid.NewGuid() };
             manualTasks.Add(new XElement("ManualTask", new XAttribute("Id", task.Id), new XAttribute("Name", taskName ?? ""),
                 new XAttribute("Assignee", assignee ?? ""), new XAttribute("DueDate", dueDate.ToString("s", CultureInfo.InvariantCulture)),
                 fileIds.Select(id => new XElement("File", new XAttribute("Id", id)))));

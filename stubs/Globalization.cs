@@ -11,11 +11,6 @@ namespace Sdl.Core.Globalization
             CultureInfo = culture;
         }
 
-        public Language(string isoAbbreviation)
-            : this(CultureInfo.GetCultureInfo(isoAbbreviation))
-        {
-        }
-
         public CultureInfo CultureInfo { get; }
 
         public string IsoAbbreviation => CultureInfo.Name;

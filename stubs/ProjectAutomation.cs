@@ -61,13 +61,11 @@ namespace Sdl.ProjectAutomation.Core
     public class TaskReport
     {
         public Guid Id { get; set; }
-        public string Name { get; set; }
     }
 
     public class AutomaticTask
     {
         public Guid Id { get; set; } = Guid.NewGuid();
-        public string TemplateId { get; set; }
         public TaskStatus Status { get; set; }
         public ExecutionMessage[] Messages { get; set; } = new ExecutionMessage[0];
         public TaskFile[] OutputFiles { get; set; } = new TaskFile[0];
@@ -83,7 +81,6 @@ namespace Sdl.ProjectAutomation.Core
     public class ManualTask
     {
         public Guid Id { get; set; }
-        public string Name { get; set; }
     }
 
     public static class AutomaticTaskTemplateIds
