@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.ServiceProcess;
 using log4net;
@@ -40,13 +41,20 @@ namespace Galvitec.TradosIntegration.MainApp
             }
             service.OnStart(args);
             Console.WriteLine("Service started; Ctrl+C or SIGTERM stops it.");
+            WaitForStopSignal();
+            service.OnStop();
+            Console.WriteLine("Service stopped.");
+        }
+
+        // Apart from Main, so that the service mode never loads Mono.Posix (absent on .NET Framework).
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void WaitForStopSignal()
+        {
             Mono.Unix.UnixSignal.WaitAny(new[]
             {
                 new Mono.Unix.UnixSignal(Mono.Unix.Native.Signum.SIGINT),
                 new Mono.Unix.UnixSignal(Mono.Unix.Native.Signum.SIGTERM)
             });
-            service.OnStop();
-            Console.WriteLine("Service stopped.");
         }
 
         protected override void OnStart(string[] args)
