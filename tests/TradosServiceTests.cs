@@ -80,5 +80,22 @@ namespace Galvitec.TradosIntegration.Tests
             Assert.False(Directory.Exists(folder));
             Assert.Throws<FaultException<InternalFault>>(() => agent.Trados.getProjectStatus(new getProjectStatusRequest(project, token)));
         }
+
+        [Fact]
+        public void ProjectNameUsedAgainLeavesOnlyTheNewProjectUnderIt()
+        {
+            string token = agent.NewToken();
+            var first = ProjectJobsTests.Request(token, new[] { ProjectJobsTests.Source("a.txt", "First.") });
+            var older = agent.Trados.createProject(first).content.externalProjectId;
+            ProjectJobsTests.WaitForProject(agent, token, older);
+            var second = ProjectJobsTests.Request(token, new[] { ProjectJobsTests.Source("b.txt", "Second.") });
+            second.projectName = first.projectName;
+            var newer = agent.Trados.createProject(second).content.externalProjectId;
+            ProjectJobsTests.WaitForProject(agent, token, newer);
+
+            agent.Trados.removeProject(new removeProjectRequest(older, token));
+            Assert.Equal(projectStatusType.Ready, agent.Trados.getProjectStatus(new getProjectStatusRequest(newer, token)).content.status.status);
+            Assert.Equal("b.txt", Assert.Single(agent.Trados.createProjectEnd(new createOrUpdateProjectEndRequest(newer, token)).content.uploadedFiles).filename);
+        }
     }
 }

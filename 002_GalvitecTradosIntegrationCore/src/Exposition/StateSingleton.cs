@@ -49,7 +49,8 @@ namespace Galvitec.TradosIntegration.Core.Exposition
         {
             lock (syncRoot)
             {
-                var projects = Load();
+                // An older project at this path was moved to the backup folder: its id no longer applies.
+                var projects = Load().Where(p => p.Value != projectPath).ToDictionary(p => p.Key, p => p.Value);
                 projects[projectGuid] = projectPath;
                 Save(projects);
             }
