@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using Galvitec.TradosIntegration.Configuration;
+using Galvitec.TradosIntegration.Core.Exposition.Configuration;
+using Galvitec.TradosIntegration.Core.Exposition.Exceptions;
 using Xunit;
 using static Galvitec.TradosIntegration.Configuration.MtEnginesConfiguration;
 
@@ -20,6 +22,9 @@ namespace Galvitec.TradosIntegration.Tests
             ConfigurationSingleton.Instance.UpdateConfiguration(loaded);
             TestEnvironment.ResetSingletons();
             Assert.Equal("changed", ConfigurationSingleton.Instance.AgentConfiguration.Password);
+
+            TestEnvironment.WriteAgentConfiguration(c => c.Password = null);
+            Assert.Throws<AuthorizationFailedException>(() => ConfigurationTester.TestConfiguration("test"));
         }
 
         [Fact]
@@ -70,7 +75,8 @@ namespace Galvitec.TradosIntegration.Tests
                 Engine("2", true, null, new CredentialByApiKey("mtcredential://key", "k")),
                 Engine("3", false, new CredentialByUser("user", "pass"), null),
                 Engine("4", true, new CredentialByUser("user", ""), new CredentialByApiKey("", "k")),
-                Engine("5", true, new CredentialByUser("user", "pass"), null, name: ""));
+                Engine("5", true, new CredentialByUser("user", "pass"), null, name: ""),
+                new MtEngine("6", "Engine6", "unknown://engine6", new CredentialByUser("user", "pass"), null) { Active = true });
 
             var ids = MtEnginesConfigurationSingleton.Instance.MtEnginesConfiguration.MtEngines.ConvertAll(e => e.Id);
             Assert.Equal(new[] { "1", "2" }, ids);

@@ -9,7 +9,6 @@ namespace Galvitec.TradosIntegration.Configuration {
     public class AgentConfiguration {
         public const string ConfigurationFileName = "GalvitecAgentConfiguration.xml";
         
-        private const string DefaultPassword = "test";
         private const string DefaultProjectDirectory = @"c:\Project Folder";
         private const string DefaultTmsDirectory = @"c:\Resources";
         private const string DefaultTemplatesDirectory = @"c:\Project Folder\Templates";
@@ -40,7 +39,8 @@ namespace Galvitec.TradosIntegration.Configuration {
             ScanNewFiles = true;
             GetAnalysesFromPackageProjects = false;
 
-            Password = DefaultPassword;
+            // No password is built in: a configuration that sets none gets one that nobody knows.
+            Password = Guid.NewGuid().ToString();
             ProjetDirectory = DefaultProjectDirectory;
             TmsDirectory = DefaultTmsDirectory;
             TemplatesDirectory = DefaultTemplatesDirectory;

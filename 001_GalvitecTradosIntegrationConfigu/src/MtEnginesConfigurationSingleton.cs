@@ -72,10 +72,7 @@ namespace Galvitec.TradosIntegration.Configuration
                 }
             }
 
-            // Replaces the factory-checked list with every validated engine, so the result does
-            // not depend on the provider check above.
-            retVal.MtEngines = enabledEngines;
-            this.logger.Info($"Add Engines: {enabledEngines.Count}");
+            this.logger.Info($"Add Engines: {retVal.MtEngines.Count}");
             return retVal;
         }
 
