@@ -137,7 +137,10 @@ namespace Galvitec.TradosIntegration.Tests
                 Token = token, serverUrl = server, userName = "pm", password = "pm-secret", Organization = "/Org", Container = "Main", InitialContent = tmx,
                 Resource = new ResourceDescriptor { Name = name, Description = "server tm", ResourceType = ResourceType.TM, SourceLang = "en-US", TargetLang = "de-DE" }
             };
+            Func<int> tempFiles = () => Directory.GetFiles(Path.GetTempPath(), "*.tmx").Length;
+            int before = tempFiles();
             string guid = agent.TmServer.createExternalTM(create("Shared")).GUID;
+            Assert.Equal(before, tempFiles());
             Assert.Throws<FaultException<TranslationMemoryAlreadyExistsFault>>(() => agent.TmServer.createExternalTM(create("SHARED")));
 
             var listed = agent.TmServer.listExternalResources(new ListExternalResourceRequest
@@ -159,6 +162,16 @@ namespace Galvitec.TradosIntegration.Tests
             {
                 Token = token, serverUrl = server, userName = "pm", password = "wrong", ResourceType = new[] { ResourceType.TM }
             }));
+
+            var unauthorized = create("Other");
+            unauthorized.Token = "wrong";
+            foreach (Action call in new Action[]
+            {
+                () => agent.TmServer.createExternalTM(unauthorized),
+                () => agent.TmServer.downloadExternalTM(new DownloadExternalTMRequest { Token = "wrong", serverUrl = server, userName = "pm", password = "pm-secret", GUID = guid, SourceLang = "en-US", TargetLang = "de-DE" }),
+                () => agent.TmServer.downloadExternalTB(new DownloadExternalTBRequest { Token = "wrong", serverUrl = server, userName = "pm", password = "pm-secret", name = "Glossary" }),
+            })
+                Assert.StartsWith("Cannot authorize", Assert.Throws<FaultException<TMServerUnexpectedFault>>(call).Detail.message);
         }
     }
 }

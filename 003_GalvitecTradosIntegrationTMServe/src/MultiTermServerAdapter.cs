@@ -65,12 +65,18 @@ namespace Galvitec.TradosIntegration.TMServer.Resources
                     // The export definition is looked up but never used by the extract below.
                     var exportDefinition = termbase.ExportDefinitions["Default export definition"];
                     // The content goes through a temp file because the extract writes to disk; the
-                    // file is deleted once its bytes are read.
+                    // file is deleted once its bytes are read, or the extract or read has failed.
                     String filename = Path.GetTempFileName();
-                    termbase.ExtractToFile(filename);
-                    byte[] content = File.ReadAllBytes(filename);
-                    File.Delete(filename);
-                    return new DownloadExternalTBResponse() { Name = termbase.Name, InitialContent = content };
+                    try
+                    {
+                        termbase.ExtractToFile(filename);
+                        byte[] content = File.ReadAllBytes(filename);
+                        return new DownloadExternalTBResponse() { Name = termbase.Name, InitialContent = content };
+                    }
+                    finally
+                    {
+                        File.Delete(filename);
+                    }
                 }
             }
             // Name matching is exact and case sensitive, so a name differing only in case ends up

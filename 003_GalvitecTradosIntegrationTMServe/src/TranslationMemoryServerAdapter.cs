@@ -377,7 +377,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources {
 
            
 			// The content is written to a uniquely named temp file because the importer reads from
-			// a file, not from a stream. The file is not deleted in this method.
+			// a file, not from a stream. The file is deleted once the import has ended.
 			string tmpDir = Path.GetTempPath();
 			string fileName = System.Guid.NewGuid().ToString() + ".tmx";
 
@@ -391,10 +391,17 @@ namespace Galvitec.TradosIntegration.TMServer.Resources {
 
             importer.UploadCancelEvent = new EventHandler<FileTransferEventArgs>(importer_Uploaded);
 
-            importer.Queue();
-            importer.Refresh();
+            try
+            {
+                importer.Queue();
+                importer.Refresh();
 
-            WaitForCompletion(importer);
+                WaitForCompletion(importer);
+            }
+            finally
+            {
+                file.Delete();
+            }
             // As with export, FinishedWithErrors throws here even though ContinueOnError lets the
             // import run to the end.
             if (importer.Status == ScheduledOperationStatus.Finished)

@@ -180,12 +180,14 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
 
         public DownloadExternalTMResponse downloadExternalTM(DownloadExternalTMRequest request)
         {
+            ValidateRequest(request);
             TranslationMemoryServerAdapter trmServer = new TranslationMemoryServerAdapter(request.serverUrl, request.userName, request.password);
             return trmServer.Download(new Guid(request.GUID), request.SourceLang, request.TargetLang);
         }
 
         public DownloadExternalTBResponse downloadExternalTB(DownloadExternalTBRequest request)
         {
+            ValidateRequest(request);
             MultiTermServerAdapter mlTerm = null;
             try
             {
@@ -201,6 +203,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
 
         public CreateExternalTMResponse createExternalTM(CreateExternalTMRequest request)
         {
+            ValidateRequest(request);
             TranslationMemoryServerAdapter trmServer = new TranslationMemoryServerAdapter(request.serverUrl, request.userName, request.password);
 
             var createdServerTm = trmServer.createEmpty(
