@@ -196,7 +196,7 @@ namespace Sdl.ProjectAutomation.FileBased
                         foreach (var file in taskFiles.Where(f => !IsText(File.ReadAllBytes(f.LocalFilePath))))
                             messages.Add(Error(taskId, "File " + file.Name + " is empty or not in a supported text format."));
                         break;
-                    case AutomaticTaskIds.Split:
+                    case AutomaticTaskTemplateIds.CopyToTargetLanguages:
                         foreach (var source in taskFiles)
                             foreach (var language in info.TargetLanguages)
                                 outputs.Add(new TaskFile { ProjectFileId = CopyToTarget(source, language).Id });

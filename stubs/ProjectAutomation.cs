@@ -87,7 +87,7 @@ namespace Sdl.ProjectAutomation.Core
     {
         public const string Scan = "Sdl.ProjectApi.AutomaticTasks.Scan";
         public const string Conversion = "Sdl.ProjectApi.AutomaticTasks.Conversion";
-        public const string Split = "Sdl.ProjectApi.AutomaticTasks.Split";
+        public const string CopyToTargetLanguages = "Sdl.ProjectApi.AutomaticTasks.CopyToTargetLanguages";
     }
 
     public enum ReportFormat { Xml, Html, Excel }

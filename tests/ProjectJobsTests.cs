@@ -153,6 +153,13 @@ namespace Galvitec.TradosIntegration.Tests
             request.password = "wrong";
             var refused = agent.Trados.createProject(request).content.externalProjectId;
             Assert.Equal(projectStatusType.Failed, WaitForProject(agent, token, refused).status.status);
+
+            request.password = "pm-secret";
+            string unknown = Guid.NewGuid().ToString();
+            request.externalTMs = new[] { new ResourceMetadata { id = unknown, resourceType = ResourceType.TM } };
+            var missing = agent.Trados.createProject(request).content.externalProjectId;
+            Assert.Equal(projectStatusType.Failed, WaitForProject(agent, token, missing).status.status);
+            Assert.Contains(unknown, Assert.Throws<FaultException<InternalFault>>(() => agent.Trados.createProjectEnd(new createOrUpdateProjectEndRequest(missing, token))).Detail.content.exception);
         }
 
         [Fact]

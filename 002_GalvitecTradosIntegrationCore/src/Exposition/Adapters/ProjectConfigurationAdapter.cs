@@ -111,18 +111,20 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             if (exportFileVersion != null)
             {
                 ExportFileVersion efv;
-                // The TryParse result is ignored, so an unrecognised value stores the enum's
-                // default rather than failing. For example, "TRADOS_2007" becomes "Trados2007"
+                // An unrecognised value fails. For example, "TRADOS_2007" becomes "Trados2007"
                 // before parsing.
-                Enum.TryParse<ExportFileVersion>(TransformEnum(exportFileVersion), out efv);
+                if (!Enum.TryParse<ExportFileVersion>(TransformEnum(exportFileVersion), out efv))
+                {
+                    ThrowWrongEnumValue("ExportFilesSettings::EXPORT_FILE_VERSION", exportFileVersion);
+                }
                 exportFilesSettings.ExportFileVersion.Value = efv;
             }
             map.SetIfNotNull<string>(exportFilesSettings.ExportLocation, "ExportFilesSettings::EXPORT_LOCATION", true);
 
             PseudoTranslateSettings pseudoTranslateSettings = settingsBundle.GetSettingsGroup<PseudoTranslateSettings>();
             map.SetIfNotNull<bool>(pseudoTranslateSettings.DeterministicPseudoTranslation, "PseudoTranslateSettings::DETERMINISTIC_PSEUDO_TRANSLATION", true);
-            // This is read without the null check used elsewhere, so the setting is always
-            // written, and a missing key is treated the same as false.
+            // A missing key reads as false here, but the setting is only written when the key is
+            // present.
             bool appendToUnit = map.GetValueForKeyAsBool("PseudoTranslateSettings::APPEND_TO_UNIT");
             AppendToUnitType appendToUnitType;
             if (appendToUnit == true)
@@ -133,7 +135,10 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             {
                 appendToUnitType = AppendToUnitType.Nothing;
             }
-            pseudoTranslateSettings.AppendToUnit.Value = appendToUnitType;
+            if (map.GetValueForKey("PseudoTranslateSettings::APPEND_TO_UNIT", true) != null)
+            {
+                pseudoTranslateSettings.AppendToUnit.Value = appendToUnitType;
+            }
             map.SetIfNotNull<double>(pseudoTranslateSettings.ExpansionLimit, "PseudoTranslateSettings::EXPANSION_LIMIT", true);
             map.SetIfNotNull<string>(pseudoTranslateSettings.AppendStart, "PseudoTranslateSettings::APPEND_START", true);
             map.SetIfNotNull<string>(pseudoTranslateSettings.AppendEnd, "PseudoTranslateSettings::APPEND_END", true);
@@ -193,9 +198,11 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             if (translationOverwriteMode != null)
             {
                 TranslationUpdateMode tum;
-                // Same lenient parsing as the export version: an unmatched value silently becomes
-                // the enum's default.
-                Enum.TryParse<TranslationUpdateMode>(TransformEnum(translationOverwriteMode), out tum);
+                // Same parsing as the export version: an unmatched value fails.
+                if (!Enum.TryParse<TranslationUpdateMode>(TransformEnum(translationOverwriteMode), out tum))
+                {
+                    ThrowWrongEnumValue("TranslateTaskSettings::TRANSLATION_OVERWRITE_MODE", translationOverwriteMode);
+                }
                 translateTaskSettings.TranslationOverwriteMode.Value = tum;
             }
             map.SetIfNotNull<bool>(translateTaskSettings.ConfirmAfterApplyingExactMatch, "TranslateTaskSettings::CONFIRM_AFTER_APPLYING_EXACT_MATCH", true);
@@ -205,7 +212,10 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             if (noTranslationMemoryMatchFoundAction != null)
             {
                 NoTranslationMemoryMatchFoundAction noMatchAction;
-                Enum.TryParse<NoTranslationMemoryMatchFoundAction>(TransformEnum(noTranslationMemoryMatchFoundAction), out noMatchAction);
+                if (!Enum.TryParse<NoTranslationMemoryMatchFoundAction>(TransformEnum(noTranslationMemoryMatchFoundAction), out noMatchAction))
+                {
+                    ThrowWrongEnumValue("TranslateTaskSettings::NO_TRANSLATION_MEMORY_MATCH_FOUND_ACTION", noTranslationMemoryMatchFoundAction);
+                }
                 translateTaskSettings.NoTranslationMemoryMatchFoundAction.Value = noMatchAction;
             }
             map.SetIfNotNull<bool>(translateTaskSettings.CreateReport, "TranslateTaskSettings::CREATE_REPORT", true);

@@ -63,7 +63,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
                 // Running Copy To Target Task
                 log.Info(string.Format("Copying file {0} to target folder ", fileData.filename));
                 AutomaticTask automaticCopyToTargetTask = fileBasedProject.RunAutomaticTask(
-                        new Guid[] { GetGuid() }, AutomaticTaskTemplateIds.Split);
+                        new Guid[] { GetGuid() }, AutomaticTaskTemplateIds.CopyToTargetLanguages);
                 CheckForException(automaticCopyToTargetTask);
 
                 Guid fileId = automaticCopyToTargetTask.OutputFiles[0].ProjectFileId;

@@ -43,7 +43,8 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             if (!string.IsNullOrWhiteSpace(templateName))
             {
                 log.Debug("Creating project from template: " + templateName);
-                String templateFile = Directory.GetFiles(ConfigurationSingleton.Instance.AgentConfiguration.TemplatesDirectory, templateName + ".sdltpl")[0];
+                String templateFile = Directory.GetFiles(ConfigurationSingleton.Instance.AgentConfiguration.TemplatesDirectory, templateName + ".sdltpl").FirstOrDefault()
+                    ?? throw new InternalException("No project template of name " + templateName + " found");
                 
                 fileBasedProject = new FileBasedProject(info, new ProjectTemplateReference(templateFile));
             } else
@@ -169,6 +170,10 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
                 configuration.OverrideParent = true;
                 
                 TranslationMemoryIdentification tm = getById(new Guid(resource.id), apiUrl, userName, password);
+                if (tm == null)
+                {
+                    throw new InternalException("No server-based TM with id " + resource.id + " found on " + apiUrl);
+                }
                 
                 log.Info("Adding Server-based TM (path: " + tm.organization + "/" + tm.name + ") to project (name: " + fileBasedProject.GetProjectInfo().Name + ")");
 

@@ -55,9 +55,9 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Configuration
                             // The last matching agent entry wins; installLocation stays an empty
                             // string when none matches.
                             if (key.GetValue("DisplayName") != null && key.GetValue("DisplayName").ToString().Contains("GALVITEC") 
-                                && key.GetValue("Publisher").ToString().Equals("GALVITEC Translation Management Systems Ltd."))
+                                && Convert.ToString(key.GetValue("Publisher")).Equals("GALVITEC Translation Management Systems Ltd."))
                             {
-                                installLocation = key.GetValue("InstallLocation");
+                                installLocation = key.GetValue("InstallLocation") ?? "";
                             }
                         }
                     }
@@ -70,7 +70,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Configuration
                             // Studio is only reported when its InstallLocation equals the agent's,
                             // compared with object Equals.
                             if (key.GetValue("DisplayName") != null && key.GetValue("DisplayName").ToString().Contains("Trados Studio")
-                                && key.GetValue("Publisher").ToString().Contains("SDL")
+                                && Convert.ToString(key.GetValue("Publisher")).Contains("SDL")
                                 && installLocation.Equals(key.GetValue("InstallLocation")))
                             {
                                 wrapper.sdlDisplayName = key.GetValue("DisplayName") == null ?   "-" : key.GetValue("DisplayName").ToString();

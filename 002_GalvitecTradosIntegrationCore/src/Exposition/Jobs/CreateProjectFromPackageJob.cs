@@ -32,7 +32,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             Directory.CreateDirectory(projectFolderPath);
             log.Info("Project folder = " + projectFolderPath);
 
-            var tempPackagePath = Path.Combine(Path.GetTempPath(), Path.GetFileName(packageFile.filename));
+            var tempPackagePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "_" + Path.GetFileName(packageFile.filename));
             File.WriteAllBytes(tempPackagePath, packageFile.content);
 
             FileBasedProject fileBasedProject;
@@ -46,6 +46,10 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             {
                 log.Error(string.Format("Exception during creating project (name: {0}; projectFolder: {1})", request.projectName, projectFolder));
                 throw new InternalException(string.Format("Exception during creating project (name: {0}; projectFolder: {1})", request.projectName, projectFolder), e);
+            }
+            finally
+            {
+                File.Delete(tempPackagePath);
             }
 
             var response = new CreateProjectResponse()

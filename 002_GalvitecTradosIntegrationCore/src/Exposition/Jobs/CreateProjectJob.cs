@@ -116,6 +116,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
                 catch (Exception e)
                 {
                     log.Error("Process failed: ", e);
+                    throw new InternalException("Cannot move the existing project folder " + originalProjectPath + " to " + backupProjectFolder, e);
                 }
             }
         }

@@ -302,6 +302,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs {
                 fileBasedProject.SavePackageAs(ppc.PackageId, tempFilename);
                 log.Info("Package created");
                 result.content = File.ReadAllBytes(tempFilename);
+                File.Delete(tempFilename);
                 result.filename = filename;
                 log.Info("Package loaded into response.");
                 return result;

@@ -77,13 +77,13 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Logs
         }
 
         /// <summary>
-        /// True when the runtime type overrides ToString, because an override's base definition
-        /// differs from itself.
+        /// True when the runtime type overrides ToString, because an override is declared by another
+        /// type than its base definition.
         /// </summary>
         public bool IsObjectAbleToPrintItself(object obj)
         {
             MethodInfo method = obj.GetType().GetMethod("ToString");
-            return method.GetBaseDefinition() != method;
+            return method.GetBaseDefinition().DeclaringType != method.DeclaringType;
         }
 
         /// <summary>

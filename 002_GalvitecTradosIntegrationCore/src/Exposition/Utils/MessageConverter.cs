@@ -17,7 +17,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Utils
 
         public static String ConvertMessage(String message)
         {
-            String input = regex.Replace(message.ToLower(), "");
+            String input = regex.Replace((message ?? "").ToLower(), "");
             foreach (var keyValue in converterMessageMap)
             {
                 if (input.Contains(keyValue.Key))

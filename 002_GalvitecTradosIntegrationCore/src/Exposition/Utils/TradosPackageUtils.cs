@@ -30,7 +30,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Utils
             foreach (String filepath in Directory.EnumerateFiles(adapter.GetProjectFolder() + "\\Reports", "*.xml"))
             {
                 log.Debug("Analyzing file: " + filepath);
-                String fileContent = new StreamReader(filepath).ReadToEnd();
+                String fileContent = File.ReadAllText(filepath);
                 if (fileContent.Contains("<task name=\"analyse\">"))
                 {
                     // this is a report that contains analysis, the default has Preview in the name
@@ -56,7 +56,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Utils
             foreach (String filepath in Directory.EnumerateFiles(adapter.GetProjectFolder() + "\\Reports", "*.xml"))
             {
                 log.Debug("Analyzing file: " + filepath);
-                String fileContent = new StreamReader(filepath).ReadToEnd();
+                String fileContent = File.ReadAllText(filepath);
                 if (fileContent.Contains("<task name=\"analyse\">"))
                 {
                     // found analysis, get current runAt date
