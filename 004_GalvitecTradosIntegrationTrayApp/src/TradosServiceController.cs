@@ -32,6 +32,8 @@ namespace Galvitec.TradosIntegration.TrayApp
             {
                 log.Warn("pending...");
                 Thread.Sleep(100);
+                // Status is cached by the controller, so it is read again before the next check.
+                _controller.Refresh();
                 limit--;
             }
 

@@ -28,12 +28,14 @@ namespace Galvitec.TradosIntegration.TrayApp
         {
             try
             {
-                var autoStartKey = Registry.LocalMachine.OpenSubKey(AutoStartKeyPath, true);
-                // OpenSubKey returns null when the key is missing; the resulting exception is then
-                // shown and rethrown, which fails the uninstall or rollback step.
-                if (autoStartKey.GetValue(AutoStartValueName) != null)
+                using (var autoStartKey = Registry.LocalMachine.OpenSubKey(AutoStartKeyPath, true))
                 {
-                    autoStartKey.DeleteValue(AutoStartValueName, false);
+                    // OpenSubKey returns null when the key is missing; the resulting exception is then
+                    // shown and rethrown, which fails the uninstall or rollback step.
+                    if (autoStartKey.GetValue(AutoStartValueName) != null)
+                    {
+                        autoStartKey.DeleteValue(AutoStartValueName, false);
+                    }
                 }
             }
             catch (Exception exc)
@@ -57,10 +59,12 @@ namespace Galvitec.TradosIntegration.TrayApp
         {
             try
             {
-                var autoStartKey = Registry.LocalMachine.OpenSubKey(AutoStartKeyPath, true);
-                // The value sits under HKLM Run, so the tray starts for every user at logon, and
-                // writing it needs administrative rights.
-                autoStartKey.SetValue(AutoStartValueName, CurrentAssembly.Location);
+                using (var autoStartKey = Registry.LocalMachine.OpenSubKey(AutoStartKeyPath, true))
+                {
+                    // The value sits under HKLM Run, so the tray starts for every user at logon, and
+                    // writing it needs administrative rights.
+                    autoStartKey.SetValue(AutoStartValueName, CurrentAssembly.Location);
+                }
             }
             catch (Exception exc)
             {
