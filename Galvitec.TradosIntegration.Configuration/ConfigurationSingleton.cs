@@ -55,34 +55,34 @@ namespace Galvitec.TradosIntegration.Configuration {
         }
 
         public void AddKey(string toEncode) {
-            var cryptoServiceProvider = new SHA256Managed();
+            var sha256 = new SHA256Managed();
 
             // Encoding.Default depends on the machine's ANSI code page, so the same text can hash
             // differently on another host.
             byte[] textToHash = Encoding.Default.GetBytes(toEncode);
-            byte[] hashValue = cryptoServiceProvider.ComputeHash(textToHash);
+            byte[] hashValue = sha256.ComputeHash(textToHash);
 
-            var crptPassword = string.Empty;
+            var token = string.Empty;
             for (int i = 0; i < hashValue.Length; i++)
             {
                 // "X" gives no leading zero, so byte 0x0A becomes "A" and the result can be
                 // shorter than 64 characters; any producer of matching tokens must format the same
                 // way.
-                crptPassword += hashValue[i].ToString("X");
+                token += hashValue[i].ToString("X");
             }
             
-			tokens.Add(crptPassword);
+			tokens.Add(token);
         }
 
         #region Password in configuration
 
         private void SerializeConfiguration() {
             try {
-                var szer = new XmlSerializer(typeof (AgentConfiguration));
+                var serializer = new XmlSerializer(typeof (AgentConfiguration));
                 // StreamWriter truncates or creates the file; a failure midway can leave it
                 // partial.
                 using (var streamWriter = new StreamWriter(ConfigurationFilePath())) {
-                    szer.Serialize(streamWriter, agentConfiguration);
+                    serializer.Serialize(streamWriter, agentConfiguration);
                 }
             }
             catch (Exception e) {
@@ -101,9 +101,9 @@ namespace Galvitec.TradosIntegration.Configuration {
         
         private AgentConfiguration DeserializeConfiguration() {
             try {
-                var szer = new XmlSerializer(typeof (AgentConfiguration));
+                var serializer = new XmlSerializer(typeof (AgentConfiguration));
                 using (var streamReader = new StreamReader(ConfigurationFilePath())) {
-                    return (AgentConfiguration) szer.Deserialize(streamReader);
+                    return (AgentConfiguration) serializer.Deserialize(streamReader);
                 }
             }
             catch (Exception e) {

@@ -111,7 +111,7 @@ namespace Galvitec.TradosIntegration.Configuration
                     (mtEngine.CredentialByApiKey != null && mtEngine.CredentialByApiKey.IsValid()));
         }
 
-        #region Password in configuration
+        #region MT engines in configuration
 
         private void SerializeConfiguration()
         {
@@ -123,11 +123,11 @@ namespace Galvitec.TradosIntegration.Configuration
                     CreateEmptyConfigFile();
                 }
 
-                var szer = new XmlSerializer(typeof (MtEnginesConfiguration));
+                var serializer = new XmlSerializer(typeof (MtEnginesConfiguration));
                 using (var streamWriter = new StreamWriter(ConfigurationFilePath()))
                 {
 
-                    szer.Serialize(streamWriter, mtEnginesConfiguration);
+                    serializer.Serialize(streamWriter, mtEnginesConfiguration);
                 }
             }
             catch (Exception e)
@@ -163,10 +163,10 @@ namespace Galvitec.TradosIntegration.Configuration
                     return new MtEnginesConfiguration();
                 }
 
-                var szer = new XmlSerializer(typeof (MtEnginesConfiguration));
+                var serializer = new XmlSerializer(typeof (MtEnginesConfiguration));
                 using (var streamReader = new StreamReader(ConfigurationFilePath()))
                 {
-                    return (MtEnginesConfiguration) szer.Deserialize(streamReader);
+                    return (MtEnginesConfiguration) serializer.Deserialize(streamReader);
                 }
             }
             catch (Exception e)
@@ -191,11 +191,11 @@ namespace Galvitec.TradosIntegration.Configuration
         {
             List<MtEnginesConfiguration.MtEngine> retVal = new List<MtEnginesConfiguration.MtEngine>();
 
-            var MtEngines = this.GetMachineTranslationProviders();
+            var providers = this.GetMachineTranslationProviders();
             // Ids are positions in the discovered provider list starting at 1, not persisted ids,
             // so they can clash with stored engine ids.
             int index = 1;
-            foreach (TranslationProviderInfo engine in MtEngines)
+            foreach (TranslationProviderInfo engine in providers)
             {
                 MtEnginesConfiguration.MtEngine mte = new MtEnginesConfiguration.MtEngine(
                      index.ToString(),
