@@ -1,6 +1,7 @@
 using Galvitec.TradosIntegration.Configuration;
 using log4net;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
@@ -77,7 +78,7 @@ namespace Galvitec.TradosIntegration.Core
                 }
             }
 
-            Exposition.Jobs.CreateProjectResponse response;
+            CreateProjectResponse response;
             if (fromPackage)
             {
                 CreateProjectFromPackageJob job = new CreateProjectFromPackageJob();
@@ -85,7 +86,7 @@ namespace Galvitec.TradosIntegration.Core
                 job.request = request;
                 job.packageFile = packageFile;
 
-                response = (Exposition.Jobs.CreateProjectResponse)AgentWorkerPool.executeSynchronously(job);
+                response = (CreateProjectResponse)AgentWorkerPool.executeSynchronously(job);
 
                 try
                 {
@@ -109,12 +110,12 @@ namespace Galvitec.TradosIntegration.Core
                 ReplaceResourceIdWithPath(request);
                 job.request = request;
 
-                response = (Exposition.Jobs.CreateProjectResponse)AgentWorkerPool.executeSynchronously(job);
+                response = (CreateProjectResponse)AgentWorkerPool.executeSynchronously(job);
             }
 
 
             StateSingleton.Instance.importProject(response.ProjectGuid, response.ProjectPath);
-            Util.setLogingProjectContext(response.ProjectGuid.ToString());
+            Util.setLoggingProjectContext(response.ProjectGuid.ToString());
             log.Debug("Project " + response.ProjectGuid.ToString() + " imported");
             if (!fromPackage)
             {
@@ -139,8 +140,7 @@ namespace Galvitec.TradosIntegration.Core
                 }
             }
 
-            var createProjectResponse = new createProjectResponse(new createProjectResultType() { externalProjectId = new tradosObjectId() { extId = response.ProjectGuid.ToString() } });
-            return createProjectResponse;
+            return new createProjectResponse(new createProjectResultType() { externalProjectId = new tradosObjectId() { extId = response.ProjectGuid.ToString() } });
 
         }
 
@@ -158,7 +158,7 @@ namespace Galvitec.TradosIntegration.Core
         public createProjectEndResponse createProjectEnd(createOrUpdateProjectEndRequest request)
         {
             String stringProjectGuid = request.projectId.extId;
-            Util.setLogingProjectContext(stringProjectGuid);
+            Util.setLoggingProjectContext(stringProjectGuid);
 
             String projectPath = StateSingleton.Instance.findProjectByGuid(Guid.Parse(stringProjectGuid));
 
@@ -200,7 +200,7 @@ namespace Galvitec.TradosIntegration.Core
         private executeAutomatedActionResponse executeAutomatedActionInternal(String projectGuid, AutomatedActionType[] actions, tradosObjectId[] files
             , string url, string user, string password, string googleApiKey)
         {
-            Util.setLogingProjectContext(projectGuid);
+            Util.setLoggingProjectContext(projectGuid);
 
             String projectPath = StateSingleton.Instance.findProjectByGuid(Guid.Parse(projectGuid));
 
@@ -228,7 +228,7 @@ namespace Galvitec.TradosIntegration.Core
         public virtual generateStatisticsResponse generateStatistics(generateStatisticsRequest request)
         {
             String stringProjectGuid = request.projectId.extId;
-            Util.setLogingProjectContext(stringProjectGuid);
+            Util.setLoggingProjectContext(stringProjectGuid);
 
             String projectPath = StateSingleton.Instance.findProjectByGuid(Guid.Parse(stringProjectGuid));
 
@@ -250,7 +250,7 @@ namespace Galvitec.TradosIntegration.Core
         public virtual getProjectStatusResponse getProjectStatus(getProjectStatusRequest request)
         {
             String projectGuid = request.projectsId.extId;
-            Util.setLogingProjectContext(projectGuid);
+            Util.setLoggingProjectContext(projectGuid);
             getProjectStatusResultType getProjectStatusResult = new getProjectStatusResultType();
 
             String projectPath = StateSingleton.Instance.findProjectByGuid(Guid.Parse(projectGuid));
@@ -272,7 +272,7 @@ namespace Galvitec.TradosIntegration.Core
         public virtual getCatAnalysisResponse getCatAnalysis(getCatAnalysisRequest request)
         {
             Guid projectGuid = new Guid(request.projectId.extId);
-            Util.setLogingProjectContext(projectGuid.ToString());
+            Util.setLoggingProjectContext(projectGuid.ToString());
 
             string projectPath = StateSingleton.Instance.findProjectByGuid(projectGuid);
             var status = TradosProjectAdapter.ProjectProperties(projectPath).Status;
@@ -289,7 +289,7 @@ namespace Galvitec.TradosIntegration.Core
 
         public virtual removeProjectResponse removeProject(removeProjectRequest request)
         {
-            Util.setLogingProjectContext(request.projectId.extId);
+            Util.setLoggingProjectContext(request.projectId.extId);
             if (ConfigurationSingleton.Instance.AgentConfiguration.DeleteProjectWhenRequested)
             {
                 GlobalNotInterpreterLock.Instance.LockResource(request.projectId.extId);
@@ -315,7 +315,7 @@ namespace Galvitec.TradosIntegration.Core
             try
             {
                 String projectGuid = request.projectsId.extId;
-                Util.setLogingProjectContext(projectGuid);
+                Util.setLoggingProjectContext(projectGuid);
 
                 string projectPath = StateSingleton.Instance.findProjectByGuid(Guid.Parse(projectGuid));
 
@@ -341,7 +341,7 @@ namespace Galvitec.TradosIntegration.Core
         public virtual uploadPackagesResponse uploadPackages(uploadPackagesRequest request)
         {
             String projectGuid = request.projectsId.extId;
-            Util.setLogingProjectContext(projectGuid);
+            Util.setLoggingProjectContext(projectGuid);
 
             string projectPath = StateSingleton.Instance.findProjectByGuid(Guid.Parse(projectGuid));
 
@@ -362,7 +362,7 @@ namespace Galvitec.TradosIntegration.Core
 
         public virtual generateTargetFilesResponse generateTargetFiles(generateTargetFilesRequest request)
         {
-            Util.setLogingProjectContext(request.projectsId.extId);
+            Util.setLoggingProjectContext(request.projectsId.extId);
             string projectPath = StateSingleton.Instance.findProjectByGuid(Guid.Parse(request.projectsId.extId));
 
             return new generateTargetFilesResponse((generateTargetFilesResultType)AgentWorkerPool.executeSynchronously(new GenerateTargetFilesJob
@@ -385,13 +385,13 @@ namespace Galvitec.TradosIntegration.Core
 
         public publishProjectResponse publishProject(publishProjectRequest request)
         {
-            Util.setLogingProjectContext(request.projectsId.extId);
+            Util.setLoggingProjectContext(request.projectsId.extId);
             log.Info("Publishing project with credentials: " + request.userName);
 
             Guid projectGuid = new Guid(request.projectsId.extId);
             string projectPath = StateSingleton.Instance.findProjectByGuid(projectGuid);
 
-            Util.setLogingProjectContext(projectGuid.ToString());
+            Util.setLoggingProjectContext(projectGuid.ToString());
 
             var result = (publishProjectResultType)AgentWorkerPool.executeSynchronously(new PublishProjectJob
             {
@@ -409,11 +409,11 @@ namespace Galvitec.TradosIntegration.Core
 
         public checkoutProjectResponse checkoutProject(checkoutProjectRequest request)
         {
-            Util.setLogingProjectContext(request.projectsId.extId);
+            Util.setLoggingProjectContext(request.projectsId.extId);
             TradosProjectAdapter adapter = new TradosProjectAdapter(new Guid(request.projectsId.extId));
             adapter.resetServerCredentialsForTM(request.apiUrl, request.userName, request.password);
 
-            System.Collections.Generic.List<Guid> guids = new System.Collections.Generic.List<Guid>();
+            List<Guid> guids = new List<Guid>();
             foreach (tradosObjectId extId in request.files)
             {
                 guids.Add(new Guid(extId.extId));
@@ -432,7 +432,7 @@ namespace Galvitec.TradosIntegration.Core
 
         public assignUserToPhaseResponse assignUserToPhase(assignUserToPhaseRequest request)
         {
-            Util.setLogingProjectContext(request.projectsId.extId);
+            Util.setLoggingProjectContext(request.projectsId.extId);
             TradosProjectAdapter adapter = new TradosProjectAdapter(new Guid(request.projectsId.extId));
             adapter.fileBasedProject.CreateManualTask(request.taskName, request.provider, request.deadline, request.files.Select(file => new Guid(file.extId)).ToArray());
             return new assignUserToPhaseResponse() { content = new assignUserToPhaseResultType() };

@@ -15,11 +15,11 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         /// <summary>
         /// May be null; lookups then find nothing.
         /// </summary>
-        MapItem[] mapItem;
+        MapItem[] mapItems;
 
         public OptionsMapAdapter(MapItem[] map)
         {
-            this.mapItem = map;
+            this.mapItems = map;
         }
 
         /// <summary>
@@ -27,9 +27,9 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         /// </summary>
         public string GetValueForKey(string key, string defaultValue)
         {
-            if (mapItem != null)
+            if (mapItems != null)
             {
-                foreach (MapItem item in mapItem)
+                foreach (MapItem item in mapItems)
                 {
                     if (item.key == key)
                     {
@@ -47,9 +47,9 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         {
             throwIfAbsent = false;
 
-            if (mapItem != null)
+            if (mapItems != null)
             {
-                foreach (MapItem item in mapItem)
+                foreach (MapItem item in mapItems)
                 {
                     if (item.key == key)
                     {

@@ -28,7 +28,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         private static ILog log = LogManager.GetLogger(typeof(TradosProjectAdapter));
 
         //parameters of original project
-        private System.Nullable<Guid> templateGuid;
+        private Guid? templateGuid;
         private bool isTemplateGuidPresent;
         public FileBasedProject fileBasedProject { get; set; }
 
@@ -99,11 +99,11 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         {
             fileBasedProject = fileProject;
             
-            TradosProjectProperties propertiesAzure = new TradosProjectProperties()
+            TradosProjectProperties properties = new TradosProjectProperties()
             {
                 fromPackage = fromPackage
             };
-            SaveProperties(propertiesAzure);
+            SaveProperties(properties);
         }
 
         public void AddResource(ResourceAdapter resource, OptionsMapAdapter optionsMap)
@@ -395,21 +395,21 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
 
         public String GetProjectTempDirectory()
         {
-            DirectoryInfo tempDic = Directory.CreateDirectory(Path.Combine(fileBasedProject.GetProjectInfo().LocalProjectFolder, "tempFiles"));
-            return tempDic.FullName;
+            DirectoryInfo tempDirectory = Directory.CreateDirectory(Path.Combine(fileBasedProject.GetProjectInfo().LocalProjectFolder, "tempFiles"));
+            return tempDirectory.FullName;
         }
 
         public void cleanTempDirectory()
         {
-            DirectoryInfo di = new DirectoryInfo(GetProjectTempDirectory());
+            DirectoryInfo tempDirectory = new DirectoryInfo(GetProjectTempDirectory());
 
-            foreach (FileInfo file in di.GetFiles())
+            foreach (FileInfo file in tempDirectory.GetFiles())
             {
                 file.Delete();
             }
-            foreach (DirectoryInfo diir in di.GetDirectories())
+            foreach (DirectoryInfo directory in tempDirectory.GetDirectories())
             {
-                diir.Delete(true);
+                directory.Delete(true);
             }
         }
 
@@ -423,7 +423,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
                     if (regexMatch.Success)
                     {
                         templateGuid = new Guid(regexMatch.Groups[1].Value);
-                        if (!templateGuid.Equals(new Guid("00000000-0000-0000-0000-000000000000")))
+                        if (!templateGuid.Equals(Guid.Empty))
                         {
                             isTemplateGuidPresent = true;
                         }
@@ -439,13 +439,13 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
         }
         public void publishProject(String serverUrl, String userName, String password, String organization)
         {
-            PublishProjectResult pubres = fileBasedProject.PublishProject(new Uri(serverUrl), false, userName, password, organization, handleEvent);
+            PublishProjectResult publishResult = fileBasedProject.PublishProject(new Uri(serverUrl), false, userName, password, organization, handleEvent);
 
-            log.Info("Publish project resulted with status: " + pubres.Status.ToString());
+            log.Info("Publish project resulted with status: " + publishResult.Status.ToString());
 
-            if (!pubres.Status.Equals(PublicationStatus.Success))
+            if (!publishResult.Status.Equals(PublicationStatus.Success))
             {
-                throw new InternalException("Publish project resulted with status: " + pubres.Status.ToString() + ": " + ErrorsUtils.GetErrorMessage(pubres.Messages, log));
+                throw new InternalException("Publish project resulted with status: " + publishResult.Status.ToString() + ": " + ErrorsUtils.GetErrorMessage(publishResult.Messages, log));
             }
         }
 
@@ -517,17 +517,17 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
 
         private TranslationMemoryIdentification getById(Guid guid, string url, string username, string password)
         {
-            TranslationProviderServer tps = new TranslationProviderServer(new Uri(url), false, username, password);
-            ServerBasedTranslationMemory tmServer = tps.GetTranslationMemory(guid, TranslationMemoryProperties.All);
-            if (tmServer == null)
+            TranslationProviderServer server = new TranslationProviderServer(new Uri(url), false, username, password);
+            ServerBasedTranslationMemory serverTm = server.GetTranslationMemory(guid, TranslationMemoryProperties.All);
+            if (serverTm == null)
             {
-                TradosProjectAdapter.log.Warn("No TM with id: " + guid.ToString() + " found!");
+                log.Warn("No TM with id: " + guid.ToString() + " found!");
                 return null;
             } else
             {
                 TranslationMemoryIdentification tmi = new TranslationMemoryIdentification();
-                tmi.name = tmServer.Name;
-                tmi.organization = tmServer.ParentResourceGroupPath;
+                tmi.name = serverTm.Name;
+                tmi.organization = serverTm.ParentResourceGroupPath;
                 return tmi;
             }
 

@@ -54,24 +54,24 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Adapters
             fileBasedProject.Save();
         }
 
-        private Sdl.LanguagePlatform.TranslationMemory.FuzzyIndexes GetFuzzyIndexes()
+        private FuzzyIndexes GetFuzzyIndexes()
         {
             // by default we only create the book with these fuzzy indexes
-            return Sdl.LanguagePlatform.TranslationMemory.FuzzyIndexes.SourceCharacterBased | 
-                Sdl.LanguagePlatform.TranslationMemory.FuzzyIndexes.SourceWordBased |
-                Sdl.LanguagePlatform.TranslationMemory.FuzzyIndexes.TargetCharacterBased |
-                Sdl.LanguagePlatform.TranslationMemory.FuzzyIndexes.TargetWordBased;
+            return FuzzyIndexes.SourceCharacterBased | 
+                FuzzyIndexes.SourceWordBased |
+                FuzzyIndexes.TargetCharacterBased |
+                FuzzyIndexes.TargetWordBased;
         }
 
-        private Sdl.LanguagePlatform.Core.Tokenization.BuiltinRecognizers GetRecognizers()
+        private BuiltinRecognizers GetRecognizers()
         {
             // by default we only create the book with these recognizers
-            return Sdl.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeAcronyms |
-                Sdl.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeDates |
-                Sdl.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeMeasurements |
-                Sdl.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeNumbers |
-                Sdl.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeTimes |
-                Sdl.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeVariables;
+            return BuiltinRecognizers.RecognizeAcronyms |
+                BuiltinRecognizers.RecognizeDates |
+                BuiltinRecognizers.RecognizeMeasurements |
+                BuiltinRecognizers.RecognizeNumbers |
+                BuiltinRecognizers.RecognizeTimes |
+                BuiltinRecognizers.RecognizeVariables;
         }
 
     }

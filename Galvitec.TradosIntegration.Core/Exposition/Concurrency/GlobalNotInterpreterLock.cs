@@ -64,13 +64,13 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Concurrency
             return name.Replace("\\", "").Replace(":", "").Replace(" ", "");
         }
 
-        private void LockResourceInternal(string resource, TimeSpan Timeout)
+        private void LockResourceInternal(string resource, TimeSpan timeout)
         {
             var mutex = GetMutexForResource(resource);
             log.Debug("Locking resource: " + resource);
             try
             {
-                if (!mutex.WaitOne(Timeout))
+                if (!mutex.WaitOne(timeout))
                 {
                     throw new InternalException("Timeout on lock " + resource + ". Probably Trados is busy, please try this action later.");
                 }

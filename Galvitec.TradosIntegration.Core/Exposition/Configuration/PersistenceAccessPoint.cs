@@ -14,7 +14,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Configuration
     {
         // Getting persistence data
 
-        public LanguageMappingInfo[] getLanguangeMappings()
+        public LanguageMappingInfo[] getLanguageMappings()
         {
             IConfigurationService proxy = createConfigurationChannel();
             // The channel is disposed after each call, so every read opens a new channel.
@@ -24,7 +24,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Configuration
             } // proxy is closed
         }
 
-        public Core.Configuration.DriveMappingInfo[] getDriveMappings()
+        public DriveMappingInfo[] getDriveMappings()
         {
             IConfigurationService proxy = createConfigurationChannel();
             using (proxy as IDisposable)

@@ -44,7 +44,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             createProjectEndResultType response;
             try
             {
-                GlobalNotInterpreterLock.Instance.LockResources(getTmIdsFromRequest(request).ToArray());
+                GlobalNotInterpreterLock.Instance.LockResources(getTmIdsFromRequest(request));
                 log.Debug("About to load exising project to add new files (" + ProjectPath + ")");
                 var tradosProjectAdapter = new TradosProjectAdapter(ProjectPath);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using log4net;
 using Sdl.ProjectAutomation.Core;
@@ -23,8 +24,8 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
 
         public tradosObjectId[] ScheduledFiles;
 
-        private Exception Exception;
-        private string AdditionalMessage;
+        private Exception exception;
+        private string additionalMessage;
 
 
         public override object execute()
@@ -75,14 +76,14 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
         {
             log.Info("Performing analysis for project " + tradosProjectAdapter.GetProjectDescription());
 
-            ProjectFile[] sourceLanguageFiles = tradosProjectAdapter.fileBasedProject.GetTargetLanguageFiles(tradosProjectAdapter.GetProjectTargetLanguage());
+            ProjectFile[] targetLanguageFiles = tradosProjectAdapter.fileBasedProject.GetTargetLanguageFiles(tradosProjectAdapter.GetProjectTargetLanguage());
 
-            var scheduledProjectFilesId = new System.Collections.Generic.List<Guid>();
-            for (int i = 0; i < sourceLanguageFiles.Length; i++)
+            var scheduledProjectFilesId = new List<Guid>();
+            for (int i = 0; i < targetLanguageFiles.Length; i++)
             {
-                if (sourceLanguageFiles[i].Role.Equals(Sdl.ProjectAutomation.Core.FileRole.Translatable))
+                if (targetLanguageFiles[i].Role.Equals(Sdl.ProjectAutomation.Core.FileRole.Translatable))
                 {
-                    scheduledProjectFilesId.Add(sourceLanguageFiles[i].Id);
+                    scheduledProjectFilesId.Add(targetLanguageFiles[i].Id);
                 }
             }
 
@@ -123,9 +124,9 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
 
             if (analyzeTask.Messages.Length != 0)
             {
-                AdditionalMessage = analyzeTask.Messages[0].Message;
-                Exception = analyzeTask.Messages[0].Exception;
-                throw new InternalException("Error message while analysing:" + AdditionalMessage, Exception);
+                additionalMessage = analyzeTask.Messages[0].Message;
+                exception = analyzeTask.Messages[0].Exception;
+                throw new InternalException("Error message while analysing:" + additionalMessage, exception);
             }
 
             throw new InternalException("Analysis of project " + tradosProjectAdapter.GetProjectName() + " FAILED and no error messages provided");

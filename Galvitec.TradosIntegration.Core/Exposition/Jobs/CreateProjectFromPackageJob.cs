@@ -38,7 +38,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             FileBasedProject fileBasedProject;
             try
             {
-                var packageImport = new ProjectPackageImport();
+                ProjectPackageImport packageImport;
                 fileBasedProject = FileBasedProject.CreateFromProjectPackage(tempPackagePath, projectFolderPath, out packageImport);
                 new TradosProjectAdapter(fileBasedProject, true);
             }

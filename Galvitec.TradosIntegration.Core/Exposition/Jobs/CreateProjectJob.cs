@@ -53,7 +53,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             return request.projectName;
         }
 
-        protected ProjectInfo CreateProjectInfo(string p_name, string projectFolder, string srcLanguage, string targetLand,
+        protected ProjectInfo CreateProjectInfo(string projectName, string projectFolder, string srcLanguage, string trgLanguage,
             DateTime deadline, string description, string pmName)
         {
             var log = LogManager.GetLogger(typeof (AddNewFilesToProjectAsynchronousJob));
@@ -61,24 +61,24 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
 
             ProjectInfo projInfo = new ProjectInfo();
 
-            projInfo.Name = p_name;
+            projInfo.Name = projectName;
             projInfo.Description = description;
             projInfo.DueDate = deadline;
 
-            var projectLocalFolder = Path.Combine(projectFolder, p_name);
+            var projectLocalFolder = Path.Combine(projectFolder, projectName);
             log.Info("Destination :" + projectLocalFolder);
 
             projInfo.LocalProjectFolder = projectLocalFolder;
 
-            var sourLang = new Language(System.Globalization.CultureInfo.GetCultureInfo(srcLanguage));
-            projInfo.SourceLanguage = sourLang;
+            var sourceLanguage = new Language(System.Globalization.CultureInfo.GetCultureInfo(srcLanguage));
+            projInfo.SourceLanguage = sourceLanguage;
 
-            var trgt_lang = new Language(System.Globalization.CultureInfo.GetCultureInfo(targetLand));
-            var pLanguages = new[] {trgt_lang};
+            var targetLanguage = new Language(System.Globalization.CultureInfo.GetCultureInfo(trgLanguage));
+            var targetLanguages = new[] {targetLanguage};
 
-            log.Info("Preparing Languages, choosen source language " + sourLang.ToString() + ", target language " + trgt_lang.ToString());
+            log.Info("Preparing Languages, choosen source language " + sourceLanguage.ToString() + ", target language " + targetLanguage.ToString());
 
-            projInfo.TargetLanguages = pLanguages;
+            projInfo.TargetLanguages = targetLanguages;
 
             return projInfo;
         }

@@ -27,7 +27,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             TradosProjectAdapter tradosProjectAdapter = new TradosProjectAdapter(ProjectPath);
             FileBasedProject fbProject = tradosProjectAdapter.fileBasedProject;
 
-            Guid[] targetFilesGuids = new List<Guid>(fbProject.GetTargetLanguageFiles().Select(file => file.Id)).ToArray();
+            Guid[] targetFilesGuids = fbProject.GetTargetLanguageFiles().Select(file => file.Id).ToArray();
             String exportDir = tradosProjectAdapter.GetProjectTempDirectory();
 
             tradosProjectAdapter.cleanTempDirectory();
@@ -37,7 +37,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             log.Info("Options:");
             log.Info("\tcallGenerateTargetFiles: " + callGenerateTargetFiles);
 
-            Guid[] sourceFilesGuids = new List<Guid>(fbProject.GetSourceLanguageFiles().Select(file => file.Id)).ToArray();
+            Guid[] sourceFilesGuids = fbProject.GetSourceLanguageFiles().Select(file => file.Id).ToArray();
             
             log.Debug("Source file guids:");
             foreach (Guid guid in sourceFilesGuids)

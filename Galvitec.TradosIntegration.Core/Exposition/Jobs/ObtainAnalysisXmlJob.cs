@@ -1,4 +1,6 @@
 namespace Galvitec.TradosIntegration.Core.Exposition.Jobs {
+    using Galvitec.TradosIntegration.Core.Exposition.Adapters;
+    using Galvitec.TradosIntegration.Core.Exposition.Utils;
     using log4net;
     using Sdl.LanguagePlatform.TranslationMemory;
     using Sdl.ProjectAutomation.Core;
@@ -15,11 +17,11 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs {
         private static ILog log = LogManager.GetLogger(typeof(ObtainAnalysisXmlJob));
 
         public override object execute() {
-            Galvitec.TradosIntegration.Core.Exposition.Adapters.TradosProjectAdapter tradosAdapter = new Galvitec.TradosIntegration.Core.Exposition.Adapters.TradosProjectAdapter(this.ProjectPath);
-            if (Galvitec.TradosIntegration.Core.Exposition.Utils.TradosPackageUtils.HasAnalysisFromPackage(tradosAdapter)) {
-                ObtainAnalysisXmlJob.log.Info("Project created from package has an analysis file, getting newest one");
+            TradosProjectAdapter tradosAdapter = new TradosProjectAdapter(this.ProjectPath);
+            if (TradosPackageUtils.HasAnalysisFromPackage(tradosAdapter)) {
+                log.Info("Project created from package has an analysis file, getting newest one");
                 CatAnalysis catAnalysis = new CatAnalysis();
-                catAnalysis.catLog = Galvitec.TradosIntegration.Core.Exposition.Utils.TradosPackageUtils.getNewestAnalysisContent(tradosAdapter);
+                catAnalysis.catLog = TradosPackageUtils.getNewestAnalysisContent(tradosAdapter);
                 return new getCatAnalysisResultType() {
                     catAnalysis = catAnalysis
                 };
@@ -29,14 +31,14 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs {
             Guid recentAnalysisId = tradosAdapter.ProjectProperties().ProjectAnalysisData.RecentAnalysisGuid;
             var fileName = $"Analysis_report_{DateTime.Now.Ticks}.xml";
             var filePath = Path.Combine(tradosAdapter.GetProjectFolder(), fileName);
-            ObtainAnalysisXmlJob.log.Debug($"Saving report {recentAnalysisId} to file {fileName}");
+            log.Debug($"Saving report {recentAnalysisId} to file {fileName}");
             tradosAdapter.fileBasedProject.SaveTaskReportAs(recentAnalysisId, filePath, ReportFormat.Xml);
-            ObtainAnalysisXmlJob.log.Debug($"Report file saved");
-            ObtainAnalysisXmlJob.log.Debug($"Loading CAT analysis from file {filePath}");
+            log.Debug($"Report file saved");
+            log.Debug($"Loading CAT analysis from file {filePath}");
             StreamReader reportFileReader = new StreamReader(filePath);
             var xmlLog = reportFileReader.ReadToEnd();
             reportFileReader.Close();
-            ObtainAnalysisXmlJob.log.Debug($"Cat Analysis from file has been loaded");
+            log.Debug($"Cat Analysis from file has been loaded");
             resCat.catLog = xmlLog;
 
             return new getCatAnalysisResultType() {

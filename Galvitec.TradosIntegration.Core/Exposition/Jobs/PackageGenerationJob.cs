@@ -43,14 +43,14 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs {
             tradosAdapter.resetServerCredentialsForTM(serverUrl, userName, password);
             tradosAdapter.resetServerCredentialsForMT();
             ProjectPackageCreationOptions options = this.GetPackageOptions();
-            ProjectPackageCreation ppc = fileBasedProject.CreateProjectPackage(translateTask.Id, filename, "Package Description", options);
+            ProjectPackageCreation packageCreation = fileBasedProject.CreateProjectPackage(translateTask.Id, filename, "Package Description", options);
             fileBasedProject.Save();
             // wait until the package is ready
             bool done = false;
             while (!done)
             {
                 log.Info("Waiting for package creation..");
-                switch (ppc.Status)
+                switch (packageCreation.Status)
                 {
                     case PackageStatus.NotStarted:
                     case PackageStatus.Scheduled:
@@ -69,12 +69,12 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs {
                 }
             }
 
-            if (ppc.Status == PackageStatus.Completed)
+            if (packageCreation.Status == PackageStatus.Completed)
             {
                 generatePackagesResultType result = new generatePackagesResultType();
 
                 string tempFilename = Path.GetTempFileName();
-                fileBasedProject.SavePackageAs(ppc.PackageId, tempFilename);
+                fileBasedProject.SavePackageAs(packageCreation.PackageId, tempFilename);
                 log.Info("Package created");
                 result.content = File.ReadAllBytes(tempFilename);
                 File.Delete(tempFilename);
@@ -84,36 +84,36 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs {
             }
             else
             {
-                CheckForErrors("Error during package creation", ppc);
+                CheckForErrors("Error during package creation", packageCreation);
                 return null;
             }
         }
         private ProjectPackageCreationOptions GetPackageOptions()
         {
-            ProjectPackageCreationOptions ppco = new ProjectPackageCreationOptions();
-            ppco.IncludeAutoSuggestDictionaries = OptionsMap.GetValueForKeyAsBool("INCLUDE_AUTO_SUGGEST_DICTIONARIES");
-            ppco.IncludeMainTranslationMemories = OptionsMap.GetValueForKeyAsBool("INCLUDE_MAIN_TRANSLATION_MEMORIES");
-            ppco.IncludeTermbases = OptionsMap.GetValueForKeyAsBool("INCLUDE_TERMBASES");
-            ppco.RemoveAutomatedTranslationProviders = OptionsMap.GetValueForKeyAsBool("REMOVE_AUTOMATED_TRANSLATION_PROVIDER");
-            ppco.RecomputeAnalysisStatistics = OptionsMap.GetValueForKeyAsBool("RECOMPUTE_STATISTICS_TO_UPDATE_REPETITIONS");
+            ProjectPackageCreationOptions packageOptions = new ProjectPackageCreationOptions();
+            packageOptions.IncludeAutoSuggestDictionaries = OptionsMap.GetValueForKeyAsBool("INCLUDE_AUTO_SUGGEST_DICTIONARIES");
+            packageOptions.IncludeMainTranslationMemories = OptionsMap.GetValueForKeyAsBool("INCLUDE_MAIN_TRANSLATION_MEMORIES");
+            packageOptions.IncludeTermbases = OptionsMap.GetValueForKeyAsBool("INCLUDE_TERMBASES");
+            packageOptions.RemoveAutomatedTranslationProviders = OptionsMap.GetValueForKeyAsBool("REMOVE_AUTOMATED_TRANSLATION_PROVIDER");
+            packageOptions.RecomputeAnalysisStatistics = OptionsMap.GetValueForKeyAsBool("RECOMPUTE_STATISTICS_TO_UPDATE_REPETITIONS");
             var projTmCreationOption = OptionsMap.GetValueForKey("PROJECT_TRANSLATION_MEMORY", true);
             if ("CREATE_NEW".Equals(projTmCreationOption))
             {
-                ppco.ProjectTranslationMemoryOptions = ProjectTranslationMemoryPackageOptions.CreateNew;
+                packageOptions.ProjectTranslationMemoryOptions = ProjectTranslationMemoryPackageOptions.CreateNew;
             }
             else if ("INCLUDE_EXISTING".Equals(projTmCreationOption))
             {
-                ppco.ProjectTranslationMemoryOptions = ProjectTranslationMemoryPackageOptions.UseExisting;
+                packageOptions.ProjectTranslationMemoryOptions = ProjectTranslationMemoryPackageOptions.UseExisting;
             }
             else if ("DO_NOT_INCLUDE".Equals(projTmCreationOption))
             {
-                ppco.ProjectTranslationMemoryOptions = ProjectTranslationMemoryPackageOptions.DoNotInclude;
+                packageOptions.ProjectTranslationMemoryOptions = ProjectTranslationMemoryPackageOptions.DoNotInclude;
             }
             else
             {
                 throw new InternalException("Wrong PROJECT_TRANSLATION_MEMORY option provided (" + projTmCreationOption + ")");
             }
-            return ppco;
+            return packageOptions;
         }
     }
 }

@@ -35,9 +35,9 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             tradosAdapter.resetServerCredentialsForMT();
             // import package
             log.Info("Uploading package "+returnPackage.filename);
-            ReturnPackageImport rpi = new ReturnPackageImport();
+            ReturnPackageImport packageImport = new ReturnPackageImport();
 
-            string localReservePath = this.WritePackageToTempFolder(tradosAdapter);
+            string localPackagePath = this.WritePackageToTempFolder(tradosAdapter);
             for (int i = 1; i <= MAX_ATTEMPTS; i++)
             {
                 if (i > 1)
@@ -48,12 +48,12 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
 
                 try
                 {
-                    rpi = fileBasedProject.ImportReturnPackage(localReservePath);
-                    LogStatus(rpi);
+                    packageImport = fileBasedProject.ImportReturnPackage(localPackagePath);
+                    LogStatus(packageImport);
                 }
                 catch(Exception e) 
                 {
-                    LogStatus(rpi);
+                    LogStatus(packageImport);
                     log.Error("Uploading package error", e);
                     if (e.Message.Contains("This property is only available once the package has been imported"))
                     {
@@ -70,7 +70,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
                         }
                         tradosAdapter = new TradosProjectAdapter(ProjectPath);
                         fileBasedProject = tradosAdapter.fileBasedProject;
-                        localReservePath = this.WritePackageToTempFolder(tradosAdapter);
+                        localPackagePath = this.WritePackageToTempFolder(tradosAdapter);
                     }
 
                     continue;
@@ -82,7 +82,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
             bool done = false;
             while (!done)
             {
-                switch (rpi.Status)
+                switch (packageImport.Status)
                 {
                     case PackageStatus.NotStarted:
                     case PackageStatus.Scheduled:
@@ -100,12 +100,12 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
                         break;
                 }
             }
-            LogStatus(rpi);
+            LogStatus(packageImport);
 
-            if (rpi.Status != PackageStatus.Completed)
+            if (packageImport.Status != PackageStatus.Completed)
             {
-                CheckForErrors("Error during package upload", rpi);
-                throw new InternalException("Error during package upload - package import status: " + rpi.Status);
+                CheckForErrors("Error during package upload", packageImport);
+                throw new InternalException("Error during package upload - package import status: " + packageImport.Status);
             }
 
             log.Debug("Invalidating current CAT analysis.");
@@ -119,19 +119,19 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Jobs
         private string WritePackageToTempFolder(TradosProjectAdapter projectAdapter)
         {
             string tempDirectory = projectAdapter.GetProjectTempDirectory();
-            string localReservePath = Path.Combine(tempDirectory, this.returnPackage.filename);
+            string localPackagePath = Path.Combine(tempDirectory, this.returnPackage.filename);
             string fullBase = Path.GetFullPath(string.IsNullOrEmpty(tempDirectory) ? "." : tempDirectory);
             if (!fullBase.EndsWith(Path.DirectorySeparatorChar.ToString()) && !fullBase.EndsWith(Path.AltDirectorySeparatorChar.ToString()))
             {
                 fullBase += Path.DirectorySeparatorChar;
             }
-            string fullPath = Path.GetFullPath(localReservePath);
+            string fullPath = Path.GetFullPath(localPackagePath);
             if (!fullPath.StartsWith(fullBase, StringComparison.OrdinalIgnoreCase))
             {
                 throw new InternalException("Invalid package file name: " + this.returnPackage.filename);
             }
-            File.WriteAllBytes(localReservePath, this.returnPackage.content);
-            return localReservePath;
+            File.WriteAllBytes(localPackagePath, this.returnPackage.content);
+            return localPackagePath;
         }
 
         private void LogStatus(ReturnPackageImport status)

@@ -31,7 +31,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Logs
         /// <summary>
         /// Null values print nothing, not even their name, so null fields leave no line in the log.
         /// </summary>
-        private void PrintObject(string name, object obj, int cutIn)
+        private void PrintObject(string name, object obj, int indent)
         {
             if (obj == null)
             {
@@ -42,21 +42,21 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Logs
             // case is logged as four asterisks.
             if (obj is ValueType  ||  obj is string)
             {
-                log.Debug(GetPrefix(cutIn) + name + ": " + ((name != null && name.IndexOf("password", StringComparison.OrdinalIgnoreCase) >= 0) ? "****": obj));
+                log.Debug(GetPrefix(indent) + name + ": " + ((name != null && name.IndexOf("password", StringComparison.OrdinalIgnoreCase) >= 0) ? "****": obj));
             }
             else if (obj is Array)
             {
-                log.Debug(GetPrefix(cutIn) + name+ " (collection):");
+                log.Debug(GetPrefix(indent) + name+ " (collection):");
                 // Byte arrays are logged only by length, so binary payloads do not fill the log.
                 if (obj.GetType().GetElementType() == typeof(Byte))
                 {
-                    log.Debug(GetPrefix(cutIn) + "Byte collection of size " + (obj as Array).Length + " - skipping");
+                    log.Debug(GetPrefix(indent) + "Byte collection of size " + (obj as Array).Length + " - skipping");
                 }
                 else
                 {
                     foreach (var objInArray in obj as Array)
                     {
-                        PrintObject(null, objInArray, cutIn + 1);
+                        PrintObject(null, objInArray, indent + 1);
                     }
                 }
             }
@@ -64,14 +64,14 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Logs
             {
                 if (name != null)
                 {
-                    log.Debug(GetPrefix(cutIn) + name + ":");
+                    log.Debug(GetPrefix(indent) + name + ":");
                 }
                 // Only public fields are walked; properties are not printed.
                 foreach (FieldInfo field in obj.GetType().GetFields())
                 {
                     string fieldName = field.Name;
                     object fieldValue = field.GetValue(obj);
-                    PrintObject(fieldName, fieldValue, cutIn + 1);
+                    PrintObject(fieldName, fieldValue, indent + 1);
                 }
             }
         }
@@ -87,12 +87,12 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Logs
         }
 
         /// <summary>
-        /// Example: cutIn 2 gives two tab characters; zero or negative gives an empty string.
+        /// Example: indent 2 gives two tab characters; zero or negative gives an empty string.
         /// </summary>
-        public string GetPrefix(int cutIn)
+        public string GetPrefix(int indent)
         {
             string prefix = "";
-            for (int i = 0; i < cutIn; i++)
+            for (int i = 0; i < indent; i++)
             {
                 prefix = prefix + "\t";
             }

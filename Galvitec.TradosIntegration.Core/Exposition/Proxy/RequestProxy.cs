@@ -96,7 +96,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Proxy
         public object Invoke(object instance, object[] inputs, out object[] outputs)
         {
             RequestContext.Clear();
-            Util.setLogingProjectContext(DEFAULT_PROJECT_ID_LOGGING_CONTEXT);
+            Util.setLoggingProjectContext(DEFAULT_PROJECT_ID_LOGGING_CONTEXT);
             log4net.ThreadContext.Properties["randomGuid"] = Guid.NewGuid().ToString().Substring(0, 5);
             log.Info("TradosService webservice: " + operationName + " called");
             try

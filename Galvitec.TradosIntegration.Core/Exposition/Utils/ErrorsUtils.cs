@@ -26,10 +26,10 @@ namespace Galvitec.TradosIntegration.Core.Exposition.Utils
             bool containsMessages = false;
             for (int i = 0; i < messages.Length; i++)
             {
-                string tmp = GetErrorMessage(messages[i]);
-                if (tmp != null)
+                string errorMessage = GetErrorMessage(messages[i]);
+                if (errorMessage != null)
                 {
-                    builder.AppendLine((i + 1).ToString() + ". " + tmp);
+                    builder.AppendLine((i + 1).ToString() + ". " + errorMessage);
                     containsMessages = true;
                 }
             }

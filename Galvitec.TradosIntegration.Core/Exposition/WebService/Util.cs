@@ -13,7 +13,7 @@ namespace Galvitec.TradosIntegration.Core.Exposition.WebService
     public static class Util
     {
         /// <summary>Tags the log lines of this thread with the project they concern.</summary>
-        public static void setLogingProjectContext(string projectGuid)
+        public static void setLoggingProjectContext(string projectGuid)
         {
             log4net.ThreadContext.Properties["projectGuid"] = projectGuid;
         }
