@@ -81,7 +81,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources
             }
             // Name matching is exact and case sensitive, so a name differing only in case ends up
             // here.
-            throw new Exceptions.TradosInternalException("Cannot find external TB of name: " + name, null);
+            throw new TradosInternalException("Cannot find external TB of name: " + name, null);
         }
 
         public void Disconnect()

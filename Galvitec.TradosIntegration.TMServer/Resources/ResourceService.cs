@@ -73,9 +73,9 @@ namespace Galvitec.TradosIntegration.TMServer.Resources
             return resourceCreator.CreateTranslationMemory(tmName, customerName, sourceLanguage, targetLanguage, description, content);
         }
 
-        public string CreateTermBase(string tbName, string customerName, List<string> languges, string description, byte[] content)
+        public string CreateTermBase(string tbName, string customerName, List<string> languages, string description, byte[] content)
         {
-            return resourceCreator.CreateTermBase(tbName, customerName, languges, description, content);
+            return resourceCreator.CreateTermBase(tbName, customerName, languages, description, content);
         }
 
         public List<Resource> ListResources(ResourceFilter filter)

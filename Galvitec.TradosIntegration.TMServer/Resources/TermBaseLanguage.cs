@@ -30,9 +30,9 @@ namespace Galvitec.TradosIntegration.TMServer.Resources
                 return false;
             }
             
-            var otherLanuage = (TermBaseLanguage)obj;
+            var otherLanguage = (TermBaseLanguage)obj;
 
-            return StringComparer.OrdinalIgnoreCase.Equals(CultureNeutralPart(), otherLanuage.CultureNeutralPart());
+            return StringComparer.OrdinalIgnoreCase.Equals(CultureNeutralPart(), otherLanguage.CultureNeutralPart());
         }
 
         /// <summary>

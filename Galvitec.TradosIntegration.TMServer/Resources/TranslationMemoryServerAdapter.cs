@@ -80,13 +80,9 @@ namespace Galvitec.TradosIntegration.TMServer.Resources {
 			query.Index = 0;
 			query.Size = 100;
 			int page = -1;
-			int z = 0;
 
 			PagedTranslationMemories pagedTMs =
 				translationProviderServer.GetTranslationMemoriesByQuery(query);
-
-
-			int totalEntities = pagedTMs.TotalEntities;
 
             // Paging stops at the first page whose Size is 0, so TotalEntities is never checked.
             // If the server echoed the requested page size back, this loop would not end by
@@ -99,7 +95,6 @@ namespace Galvitec.TradosIntegration.TMServer.Resources {
 				log.Debug("filter TM: Paged TM: total: " + pagedTMs.TotalEntities);
 				foreach (ServerBasedTranslationMemory tm in pagedTMs.TranslationMemories)
 				{
-					z++;
 					// One Resource is created for each language direction, so a memory with three
 					// directions can add up to three entries that share the same Id.
 					foreach (LanguagePair dir in tm.SupportedLanguageDirections)
@@ -314,12 +309,9 @@ namespace Galvitec.TradosIntegration.TMServer.Resources {
 			query.Index = 0;
 			query.Size = 100;
 			int page = -1;
-			int z = 0;
 
 			PagedTranslationMemories pagedTMs =
 				translationProviderServer.GetTranslationMemoriesByQuery(query);
-
-			int totalEntities = pagedTMs.TotalEntities;
 
 			while (pagedTMs.Size > 0) {
 				page++;
@@ -327,7 +319,6 @@ namespace Galvitec.TradosIntegration.TMServer.Resources {
 				log.Debug("Query TM: Paged TM: index: " + pagedTMs.Index);
 				log.Debug("Query TM: Paged TM: total: " + pagedTMs.TotalEntities);
 				foreach (ServerBasedTranslationMemory tm in pagedTMs.TranslationMemories) {
-					z++;
 					if (predicate(tm)) {
 						log.Info("findFirst: Matched predicate: " + tm.Name + " @ " + tm.ParentResourceGroupPath);
 						return true;

@@ -21,9 +21,9 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.Loading
             TermBaseDirectoryReader tbReader = new TermBaseDirectoryReader(path);
 
             var resources = tmReader.CollectResources().Concat(tbReader.CollectResources()).ToList();
-            resources.ForEach(resourcesAsembler =>
+            resources.ForEach(resourceAssembler =>
             {
-                resourcesAsembler.WithCustomer(customerName);
+                resourceAssembler.WithCustomer(customerName);
             });
 
             return resources;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Sdl.LanguagePlatform.TranslationMemoryApi;
 using Galvitec.TradosIntegration.TMServer.Resources.WebService;
-using TranslationMemoryApi = Galvitec.TradosIntegration.TMServer.Resources;
 
 namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
 {
@@ -12,17 +11,17 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
         /// <summary>
         /// Only TM and TB have a mapping; other web service types map to null.
         /// </summary>
-        private static Dictionary<WebService.ResourceType, TranslationMemoryApi.ResourceType> typeMapping = new Dictionary<WebService.ResourceType, TranslationMemoryApi.ResourceType>()
+        private static Dictionary<WebService.ResourceType, Resources.ResourceType> typeMapping = new Dictionary<WebService.ResourceType, Resources.ResourceType>()
         {
-            { WebService.ResourceType.TM, TranslationMemoryApi.ResourceType.TranslationMemory},
-            { WebService.ResourceType.TB, TranslationMemoryApi.ResourceType.TermBase}
+            { WebService.ResourceType.TM, Resources.ResourceType.TranslationMemory},
+            { WebService.ResourceType.TB, Resources.ResourceType.TermBase}
         };
 
         /// <summary>
         /// The reverse map is built from typeMapping, so the two always agree; a duplicate value
         /// would make ToDictionary throw at type initialization.
         /// </summary>
-        private static Dictionary<TranslationMemoryApi.ResourceType, WebService.ResourceType> reverseTypeMappiong = typeMapping.ToDictionary(x => x.Value, x => x.Key);
+        private static Dictionary<Resources.ResourceType, WebService.ResourceType> reverseTypeMapping = typeMapping.ToDictionary(x => x.Value, x => x.Key);
 
         public static ResourceDescriptorWithGuid mapResource(Resource res)
         {
@@ -58,16 +57,16 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
             return desc;
         }
 
-        public static TranslationMemoryApi.ResourceType mapResourceType(WebService.ResourceType resourceType)
+        public static Resources.ResourceType mapResourceType(WebService.ResourceType resourceType)
         {
-            TranslationMemoryApi.ResourceType type;
+            Resources.ResourceType type;
             return typeMapping.TryGetValue(resourceType, out type) ? type : null;
         }
 
-        public static WebService.ResourceType? mapResourceType(TranslationMemoryApi.ResourceType resourceType)
+        public static WebService.ResourceType? mapResourceType(Resources.ResourceType resourceType)
         {
             WebService.ResourceType type;
-            return reverseTypeMappiong.TryGetValue(resourceType, out type) ? (WebService.ResourceType?)type : null;
+            return reverseTypeMapping.TryGetValue(resourceType, out type) ? (WebService.ResourceType?)type : null;
         }
 
     }

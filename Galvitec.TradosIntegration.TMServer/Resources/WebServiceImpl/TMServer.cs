@@ -142,32 +142,32 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
                 || (request.ResourceType.Length == 0)
                 || request.ResourceType.Contains(WebService.ResourceType.TM))
             {
-                TranslationMemoryServerAdapter trmServer =
+                TranslationMemoryServerAdapter tmServer =
                     new TranslationMemoryServerAdapter(
                         request.serverUrl,
                         request.userName,
                         request.password);
 
-                resources.AddRange(trmServer.ListResources(CreateFilter(request, withCustomer: true)));
+                resources.AddRange(tmServer.ListResources(CreateFilter(request, withCustomer: true)));
             }
 
             if ((request.ResourceType == null)
                 || (request.ResourceType.Length == 0)
                 || request.ResourceType.Contains(WebService.ResourceType.TB))
             {
-                MultiTermServerAdapter mlTerm = null;
+                MultiTermServerAdapter multiTermServer = null;
                 try
                 {
-                    mlTerm = new MultiTermServerAdapter(
+                    multiTermServer = new MultiTermServerAdapter(
                         request.serverUrl,
                         request.userName,
                         request.password);
-                    resources.AddRange(mlTerm.ListResources(CreateFilter(request, withCustomer: false)));
+                    resources.AddRange(multiTermServer.ListResources(CreateFilter(request, withCustomer: false)));
                 }
                 finally
                 {
-                    if (mlTerm != null)
-                        mlTerm.Disconnect();
+                    if (multiTermServer != null)
+                        multiTermServer.Disconnect();
                 }
             }
 
@@ -181,32 +181,32 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
         public DownloadExternalTMResponse downloadExternalTM(DownloadExternalTMRequest request)
         {
             ValidateRequest(request);
-            TranslationMemoryServerAdapter trmServer = new TranslationMemoryServerAdapter(request.serverUrl, request.userName, request.password);
-            return trmServer.Download(new Guid(request.GUID), request.SourceLang, request.TargetLang);
+            TranslationMemoryServerAdapter tmServer = new TranslationMemoryServerAdapter(request.serverUrl, request.userName, request.password);
+            return tmServer.Download(new Guid(request.GUID), request.SourceLang, request.TargetLang);
         }
 
         public DownloadExternalTBResponse downloadExternalTB(DownloadExternalTBRequest request)
         {
             ValidateRequest(request);
-            MultiTermServerAdapter mlTerm = null;
+            MultiTermServerAdapter multiTermServer = null;
             try
             {
-                mlTerm = new MultiTermServerAdapter(request.serverUrl, request.userName, request.password);
-                return mlTerm.Download(request.name);
+                multiTermServer = new MultiTermServerAdapter(request.serverUrl, request.userName, request.password);
+                return multiTermServer.Download(request.name);
             }
             finally
             {
-                if (mlTerm != null)
-                    mlTerm.Disconnect();
+                if (multiTermServer != null)
+                    multiTermServer.Disconnect();
             }
         }
 
         public CreateExternalTMResponse createExternalTM(CreateExternalTMRequest request)
         {
             ValidateRequest(request);
-            TranslationMemoryServerAdapter trmServer = new TranslationMemoryServerAdapter(request.serverUrl, request.userName, request.password);
+            TranslationMemoryServerAdapter tmServer = new TranslationMemoryServerAdapter(request.serverUrl, request.userName, request.password);
 
-            var createdServerTm = trmServer.createEmpty(
+            var createdServerTm = tmServer.createEmpty(
                 request.Resource.Name,
                 request.Resource.Description,
                 request.Container, 
@@ -216,7 +216,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebServiceImpl
 
             if (request.InitialContent != null && request.InitialContent.Length > 0)
             {
-                trmServer.uploadContent(createdServerTm, request.Resource.SourceLang, request.Resource.TargetLang, request.InitialContent);
+                tmServer.uploadContent(createdServerTm, request.Resource.SourceLang, request.Resource.TargetLang, request.InitialContent);
             }
 
             return new CreateExternalTMResponse {

@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
+using Galvitec.TradosIntegration.Core.Exposition.Proxy;
 
 namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
 {
@@ -17,12 +18,12 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
 
         public void ApplyClientBehavior(OperationDescription operationDescription, ClientOperation clientOperation)
         {
-            Galvitec.TradosIntegration.Core.Exposition.Proxy.RequestProxy.AddFaultContracts(operationDescription, clientOperation.FaultContractInfos);
+            RequestProxy.AddFaultContracts(operationDescription, clientOperation.FaultContractInfos);
         }
 
         public void ApplyDispatchBehavior(OperationDescription operationDescription, DispatchOperation dispatchOperation)
         {
-            Galvitec.TradosIntegration.Core.Exposition.Proxy.RequestProxy.AddFaultContracts(operationDescription, dispatchOperation.FaultContractInfos);
+            RequestProxy.AddFaultContracts(operationDescription, dispatchOperation.FaultContractInfos);
             dispatchOperation.Invoker = new TMServerRequestProxyInvoker(dispatchOperation.Invoker, operationDescription.Name);
         }
 

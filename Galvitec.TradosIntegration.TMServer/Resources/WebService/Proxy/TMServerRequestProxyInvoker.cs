@@ -1,6 +1,7 @@
 using log4net;
 using System;
 using System.ServiceModel.Dispatcher;
+using Galvitec.TradosIntegration.Core.Exposition.Proxy;
 
 namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
 {
@@ -11,14 +12,14 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
     class TMServerRequestProxyInvoker : IOperationInvoker
     {
         private IOperationInvoker originalInvoker;
-        private string OperationName;
+        private string operationName;
         private static ILog log = LogManager.GetLogger(typeof(TMServerRequestProxyInvoker));
         private static string DEFAULT_PROJECT_ID_LOGGING_CONTEXT = "-----";
 
         public TMServerRequestProxyInvoker(IOperationInvoker originalInvoker, string operationName)
         {
             this.originalInvoker = originalInvoker;
-            this.OperationName = operationName;
+            this.operationName = operationName;
         }
         public object[] AllocateInputs()
         {
@@ -29,9 +30,9 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
         {
             // Resets the project context first, because log4net thread properties stay with a
             // pooled thread and would otherwise keep the previous call's value.
-            this.setLogingProjectContext(DEFAULT_PROJECT_ID_LOGGING_CONTEXT);
+            this.setLoggingProjectContext(DEFAULT_PROJECT_ID_LOGGING_CONTEXT);
             this.setThreadLoggingContext();
-            log.Info("TMServer webservice: " + OperationName + " called");
+            log.Info("TMServer webservice: " + operationName + " called");
             try
             {
                 // The outputs are assigned only on success; the catch always rethrows, so the out
@@ -40,11 +41,11 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
             }
             catch (Exception e)
             {
-                log.Error("Exception when calling operation " + OperationName + ": ", e);
+                log.Error("Exception when calling operation " + operationName + ": ", e);
                 // Throws the mapped fault in place of the original exception, so its stack trace
                 // reaches the client only through the fault's stacktrace field.
                 // The original invoker may wrap the method's exception in TargetInvocationException.
-                throw Galvitec.TradosIntegration.Core.Exposition.Proxy.RequestProxy.ForDispatcher(
+                throw RequestProxy.ForDispatcher(
                     ExceptionMapper.mapException(e is System.Reflection.TargetInvocationException && e.InnerException != null ? e.InnerException : e));
             }
         }
@@ -73,7 +74,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources.WebService.Proxy
             get { return originalInvoker.IsSynchronous; }
         }
 
-        public void setLogingProjectContext(string context)
+        public void setLoggingProjectContext(string context)
         {
             // Substring throws on a context shorter than five characters; the default "-----" is
             // exactly five.
