@@ -36,7 +36,7 @@ namespace Galvitec.TradosIntegration.TrayApp
                 Application.SetCompatibleTextRenderingDefault(false);
                 // The mutex stays held by the using block until the message loop ends, which keeps
                 // later launches out for the whole run.
-                Application.Run(new TrayApplicatonContext());
+                Application.Run(new TrayApplicationContext());
             }
         }
 

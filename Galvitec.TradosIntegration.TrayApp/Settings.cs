@@ -14,7 +14,7 @@ namespace Galvitec.TradosIntegration.TrayApp
     /// </summary>
     public class Settings : Form
     {
-        private readonly TrayApplicatonContext context;
+        private readonly TrayApplicationContext context;
         private readonly MtEnginesConfiguration engines;
         private MtEngine shownEngine;
 
@@ -40,7 +40,7 @@ namespace Galvitec.TradosIntegration.TrayApp
         private readonly CheckBox engineActive = new CheckBox { Name = "engineActive", Text = "Active", AutoSize = true };
         private readonly Button save = new Button { Name = "save", Text = "Save" };
 
-        public Settings(TrayApplicatonContext context)
+        public Settings(TrayApplicationContext context)
         {
             this.context = context;
             Text = "GALVITEC Agent settings";

@@ -50,7 +50,7 @@ namespace Galvitec.TradosIntegration.TrayApp
             log.Warn("que status");
             // Polling runs on a pool thread, so ServiceStarted and ServiceStopped are raised off
             // the UI thread.
-            ThreadPool.QueueUserWorkItem(PoolServiceStatus);
+            ThreadPool.QueueUserWorkItem(PollServiceStatus);
         }
         
         public void StartService()
@@ -81,7 +81,7 @@ namespace Galvitec.TradosIntegration.TrayApp
             _stopRequested.Set();
         }
 
-        private void PoolServiceStatus(object state)
+        private void PollServiceStatus(object state)
         {
             do
             {

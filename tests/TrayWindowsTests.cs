@@ -34,10 +34,10 @@ namespace Galvitec.TradosIntegration.Tests
         /// The context's constructor watches the service through ServiceController, which Mono does
         /// not implement on Linux; the window needs only its tray icon.
         /// </summary>
-        private static TrayApplicatonContext Context(NotifyIcon icon)
+        private static TrayApplicationContext Context(NotifyIcon icon)
         {
-            var context = (TrayApplicatonContext)FormatterServices.GetUninitializedObject(typeof(TrayApplicatonContext));
-            typeof(TrayApplicatonContext).GetField("_notifyIcon", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(context, icon);
+            var context = (TrayApplicationContext)FormatterServices.GetUninitializedObject(typeof(TrayApplicationContext));
+            typeof(TrayApplicationContext).GetField("_notifyIcon", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(context, icon);
             return context;
         }
 

@@ -9,7 +9,7 @@ using Galvitec.TradosIntegration.TrayApp.Properties;
 
 namespace Galvitec.TradosIntegration.TrayApp
 {
-    public class TrayApplicatonContext : ApplicationContext
+    public class TrayApplicationContext : ApplicationContext
     {
         private readonly Container _components;
         private SynchronizationContext _uiContext;
@@ -19,17 +19,17 @@ namespace Galvitec.TradosIntegration.TrayApp
         private ToolStripMenuItem _startButton;
         private ToolStripMenuItem _stopButton;
         private ToolStripMenuItem _exitButton;
-        private ToolStripMenuItem _advancedButton;
+        private ToolStripMenuItem _settingsButton;
         private ToolStripMenuItem _aboutButton;
-        private static readonly ILog log = LogManager.GetLogger(typeof(TrayApplicatonContext));
+        private static readonly ILog log = LogManager.GetLogger(typeof(TrayApplicationContext));
 
-        private const string BaloonServiceStartMessage = "The service is running";
-        private const string BaloonServiceStopMessage = "The service is not running";
-        private const string BaloonTitle = "GALVITEC Agent";
+        private const string BalloonServiceStartMessage = "The service is running";
+        private const string BalloonServiceStopMessage = "The service is not running";
+        private const string BalloonTitle = "GALVITEC Agent";
 
         private const string POSSIBLE_WRONG_TRADOS_VERSION_MESSAGE = "SDL Trados Studio 2015, 2017, 2019 or 2021 is required.\nMake sure that configuration is correct.\nDetailed message: {0}";
 
-        public TrayApplicatonContext()
+        public TrayApplicationContext()
         {
             _components = new Container();
             _tradosServiceController = new TradosServiceController();
@@ -66,12 +66,12 @@ namespace Galvitec.TradosIntegration.TrayApp
             _startButton = new ToolStripMenuItem("Start");
             _stopButton = new ToolStripMenuItem("Stop");
             _exitButton = new ToolStripMenuItem("Exit");
-            _advancedButton = new ToolStripMenuItem("Settings");
+            _settingsButton = new ToolStripMenuItem("Settings");
             _aboutButton = new ToolStripMenuItem("About");
 
             _notifyIcon.ContextMenuStrip.Items.Add(_startButton);
             _notifyIcon.ContextMenuStrip.Items.Add(_stopButton);
-            _notifyIcon.ContextMenuStrip.Items.Add(_advancedButton);
+            _notifyIcon.ContextMenuStrip.Items.Add(_settingsButton);
             _notifyIcon.ContextMenuStrip.Items.Add(_aboutButton);
             _notifyIcon.ContextMenuStrip.Items.Add(new ToolStripSeparator());
             _notifyIcon.ContextMenuStrip.Items.Add(_exitButton);
@@ -82,7 +82,7 @@ namespace Galvitec.TradosIntegration.TrayApp
             _startButton.Click += (s, e) => _tradosServiceController.StartService();
             _stopButton.Click += (s, e) => _tradosServiceController.StopService();
             _aboutButton.Click += (s, e) => new About().Show();
-            _advancedButton.Click += (s, e) => new Settings(this).Show();
+            _settingsButton.Click += (s, e) => new Settings(this).Show();
             _tradosServiceController.ServiceStarted += ServiceStartedHandler;
             _tradosServiceController.ServiceStopped += ServiceStoppedHandler;
             _exitButton.Click += (s, e) => Application.Exit();
@@ -105,9 +105,9 @@ namespace Galvitec.TradosIntegration.TrayApp
             {
                 _startButton.Enabled = true;
                 _stopButton.Enabled = false;
-                _advancedButton.Enabled = false;
+                _settingsButton.Enabled = false;
                 _notifyIcon.Icon = Resources.Power;
-                ShowBalloonMessage(BaloonTitle, BaloonServiceStopMessage);
+                ShowBalloonMessage(BalloonTitle, BalloonServiceStopMessage);
             }, null);
         }
         
@@ -117,9 +117,9 @@ namespace Galvitec.TradosIntegration.TrayApp
             {
                 _startButton.Enabled = false;
                 _stopButton.Enabled = true;
-                _advancedButton.Enabled = true;
+                _settingsButton.Enabled = true;
                 _notifyIcon.Icon = Resources.Play;
-                ShowBalloonMessage(BaloonTitle, BaloonServiceStartMessage);
+                ShowBalloonMessage(BalloonTitle, BalloonServiceStartMessage);
 
             }, null);
 
