@@ -48,7 +48,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources
             return this.Languages.ConvertAll(tbl => tbl.ToString());
         }
 
-        public new static TermBaseDescriptor Deserialize(string pathWithoutExtension)
+        public static TermBaseDescriptor Deserialize(string pathWithoutExtension)
         {
             return ResourceDescriptor.Deserialize<TermBaseDescriptor>(pathWithoutExtension);
         }

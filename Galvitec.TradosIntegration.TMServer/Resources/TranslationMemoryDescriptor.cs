@@ -47,7 +47,7 @@ namespace Galvitec.TradosIntegration.TMServer.Resources
             throw new NotImplementedException("GetLanguages should not be used on TranslationMemory");
         }
 
-        public new static TranslationMemoryDescriptor Deserialize(string pathWithoutExtension)
+        public static TranslationMemoryDescriptor Deserialize(string pathWithoutExtension)
         {
             return ResourceDescriptor.Deserialize<TranslationMemoryDescriptor>(pathWithoutExtension);
         }
